@@ -1,0 +1,335 @@
+using UnityEngine;
+using System.Collections;
+
+public class enemy_machine_blue : MonoBehaviour
+{
+
+	public Vector3 _speed;
+	public GameObject skill;
+	public GameObject tower;
+	public GameObject heath_bar;
+	public tk2dSlicedSprite heath;
+	public GameObject hp;
+	public GameObject[] bodys;
+
+	private string currentAniamtion = string.Empty;
+
+	private int _iHp;
+	private int _iCurrentState;
+	private int _iHitDamage;
+	private float _iUpdateHeath_X;
+	private float _iUpdateHeath_Y;
+
+
+
+	private bool isMove;
+	private bool isDeath;
+	private bool isDie = true;
+
+	private Animator animator;
+	private float animator_speed;
+
+	private void Awake()
+	{
+		if (this.transform.position.y == -3.2f)
+		{
+			for (int i = 0; i < this.bodys.Length; i++)
+			{
+				(this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy38";
+			}
+		}
+		else if (this.transform.position.y == -2.5f)
+		{
+			for (int i = 0; i < this.bodys.Length; i++)
+			{
+				(this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy25";
+			}
+		}
+		else
+		{
+			for (int i = 0; i < this.bodys.Length; i++)
+			{
+				(this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy12";
+			}
+		}
+
+	}
+
+	private int[] _iArrDamage = { 2, 2, 2, 2, 2, 3, 3, 3, 3, 3, 4, 4, 4, 4, 4, 5, 5, 5, 5, 5, 6, 6, 6, 6, 6, 7, 7, 7, 7, 7, 8, 8, 8, 8, 8, 9, 9, 9, 9, 9 };
+	private int[] _iArrHeath = { 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 42, 43, 44, 45, 46, 47, 48 };
+	private int[] _iArrMoney = { 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 27, 28, 29, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 42 };
+
+	void Start()
+	{
+		animator = GetComponent<Animator>();
+		animator_speed = animator.speed;
+		this._iCurrentState = ES2.Load<int>("current_stage");
+		this._iHp = this._iArrHeath[this._iCurrentState - 1];
+		this.heath = this.heath.GetComponent<tk2dSlicedSprite>();
+		this._iUpdateHeath_X = this.heath.dimensions.x;
+		this._iUpdateHeath_Y = this.heath.dimensions.y;
+
+	}
+
+	void Update()
+	{
+		if (!this.isDeath && !this.isMove)
+		{
+			SetAnimation("run", true);
+			this.transform.Translate(_speed * Time.deltaTime);
+		}
+		else if (!this.isDeath && this.isMove)
+		{
+			SetAnimation("attack", true);
+		}
+
+		if (this.heath.dimensions.x <= 0 && this.isDie)
+		{
+			this.isDie = false;
+			this.animator.SetTrigger("die");
+			this.isMove = true;
+
+			this.gameObject.GetComponent<Collider2D>().enabled = false;
+
+			if (Random.Range(0, 2) == 0)
+			{
+				GameObject gameObject = Resources.Load<GameObject>("Coin");
+				((Coin)gameObject.GetComponent<Coin>()).setCoin(1);
+				if (_iCurrentState <= 5)
+				{
+
+					switch_coin(1, gameObject);
+				}
+				else if (_iCurrentState > 5 && _iCurrentState <= 10)
+				{
+					switch_coin(2, gameObject);
+				}
+				else if (_iCurrentState > 10 && _iCurrentState <= 15)
+				{
+					switch_coin(3, gameObject);
+				}
+				else if (_iCurrentState > 15 && _iCurrentState <= 20)
+				{
+					switch_coin(4, gameObject);
+				}
+				else if (_iCurrentState > 20)
+				{
+					switch_coin(5, gameObject);
+				}
+			}
+
+		}
+	}
+
+	private void SetAnimation(string name, bool para)
+	{
+		if (name == currentAniamtion)
+		{
+			return;
+		}
+		animator.SetBool(name, para);
+		currentAniamtion = name;
+	}
+
+
+	private void switch_coin(int number, GameObject gameobject)
+	{
+		switch (number)
+		{
+			case 1:
+				Instantiate(gameobject, this.transform.position, Quaternion.identity);
+				break;
+			case 2:
+
+				Instantiate(gameobject, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.12f, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+
+				break;
+			case 3:
+				Instantiate(gameobject, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.12f, this.transform.position.y - 0.15f, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x - 0.12f, this.transform.position.y - 0.15f, this.transform.position.z), Quaternion.identity);
+
+				break;
+			case 4:
+				Instantiate(gameobject, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.15f, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.15f, this.transform.position.y - 0.15f, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x, this.transform.position.y - 0.15f, this.transform.position.z), Quaternion.identity);
+				break;
+			case 5:
+				Instantiate(gameobject, new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.15f, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.15f, this.transform.position.y - 0.15f, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x, this.transform.position.y - 0.15f, this.transform.position.z), Quaternion.identity);
+				Instantiate(gameobject, new Vector3(this.transform.position.x + 0.075f, this.transform.position.y - 0.075f, this.transform.position.z), Quaternion.identity);
+				break;
+			default:
+				break;
+		}
+	}
+
+	private void OnTriggerEnter2D(Collider2D coll)
+	{
+		if (coll.gameObject.tag == "Battle")
+		{
+			this.isMove = true;
+		}
+		else if (coll.gameObject.tag == "Axe1")
+		{
+			StartCoroutine(hit_damage_axe(0.1f));
+		}
+		else if (coll.gameObject.tag == "Light")
+		{
+			StartCoroutine(hit_damage_light(0.5f));
+		}
+		else if (coll.gameObject.tag == "Ice")
+		{
+			StartCoroutine(hit_damage_ice(3f));
+		}
+		else if (coll.gameObject.tag == "Fire")
+		{
+			StartCoroutine(hit_damage_fire(0.5f));
+		}
+		else if (coll.gameObject.tag == "Tower")
+		{
+			tower = coll.gameObject;
+			this.isMove = true;
+		}
+	}
+
+	public void skill_machine_blue_active()
+	{
+		GameObject game_obj = Resources.Load<GameObject>("skill_machine_small_blue");
+		((skill_pig_blu)game_obj.GetComponent<skill_pig_blu>())._fDamage = this.attack_damage();
+		((skill_pig_blu)game_obj.GetComponent<skill_pig_blu>()).explode_clip_name = 2;
+		Instantiate(game_obj, this.skill.transform.position, Quaternion.identity);
+	}
+
+	public void updateHeathEnemy(float value)
+	{
+		GameObject game_object = (GameObject)Instantiate(this.hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
+		((GameObject)game_object).transform.parent = this.gameObject.transform;
+		((hp)game_object.GetComponent<hp>())._fValueHp = value;
+
+		this._iUpdateHeath_X = this._iUpdateHeath_X - value * 90 / this._iHp;
+		if (this.heath.dimensions.x <= 0 || value > this._iUpdateHeath_X)
+		{
+			this.heath_bar.SetActive(false);
+			GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);
+			this.heath.dimensions = new Vector2(0, this._iUpdateHeath_Y);
+		}
+		else
+		{
+			GameObject.Find("SoundManager").SendMessage("play_audio_hit", SendMessageOptions.DontRequireReceiver);
+			this.heath.dimensions = new Vector2(this._iUpdateHeath_X, this._iUpdateHeath_Y);
+		}
+	}
+
+	private int attack_damage()
+	{
+		return this._iArrDamage[this._iCurrentState - 1];
+	}
+
+	public void setHitDamage(int value)
+	{
+		this._iHitDamage = value;
+	}
+
+	private int getHitDamage()
+	{
+		return this._iHitDamage;
+	}
+
+	IEnumerator hit_damage(float time)
+	{
+		this.isDeath = true;
+		yield return new WaitForSeconds(time);
+		this.isDeath = false;
+	}
+
+	IEnumerator hit_damage_axe(float time)
+	{
+		this.isDeath = true;
+		this.animator.speed = 0;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
+		}
+		yield return new WaitForSeconds(time);
+		this.isDeath = false;
+		this.animator.speed = this.animator_speed;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color(255f, 144f, 100f, 255f);
+		}
+	}
+
+	IEnumerator hit_damage_ice(float time) //cyan
+	{
+		this.isDeath = true;
+		this.animator.speed = 0;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0, 255, 255, 255);
+		}
+		yield return new WaitForSeconds(time);
+		this.isDeath = false;
+		this.animator.speed = this.animator_speed;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+		}
+	}
+
+	IEnumerator hit_damage_fire(float time)  //color OrangeRed
+	{
+		this.isDeath = true;
+		this.animator.speed = 0;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 69, 0, 255);
+		}
+		yield return new WaitForSeconds(time);
+		this.isDeath = false;
+		this.animator.speed = this.animator_speed;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+		}
+	}
+
+	IEnumerator hit_damage_light(float time)
+	{
+		this.isDeath = true;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
+		}
+		yield return new WaitForSeconds(time);
+		this.isDeath = false;
+		this.animator.speed = this.animator_speed;
+		for (int i = 0; i < this.bodys.Length; i++)
+		{
+			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+		}
+	}
+
+	IEnumerator delay()
+	{
+		isMove = true;
+		yield return new WaitForSeconds(2f);
+		isMove = false;
+	}
+
+	void destroy()
+	{
+		Destroy(gameObject);
+	}
+
+	void fade_complete()
+	{
+		Destroy(this.gameObject);
+	}
+
+}

@@ -1,0 +1,257 @@
+using UnityEngine;
+using System.Collections;
+
+public class enemy_pig_green : MonoBehaviour {
+
+	public Vector3 _speed;
+	public GameObject live,die,skill,hp;
+	public GameObject[] bodys;
+	public tk2dSlicedSprite heath;
+    
+	private int _iHp,_iCurrentState,_iHitDamage;
+	private float _iUpdateHeath_X, _iUpdateHeath_Y;
+	private bool isMove,isDeath,isDie = true;
+
+	private Animator animator;
+	private float animator_speed;
+	private bool _bIced;
+
+    int[] _iArrDamage = {3,3,4,4,5,5,6,6,7,7,
+                         8,8,9,9,10,10,11,11,12,12,
+                         13,13,14,14,15,15,16,16,17,17,
+                         18,18,19,19,20,20,21,21,22,22};
+
+    int[] _iArrHeath = {21,22,23,24,25,26,27,28,29,30,
+						31,32,33,34,35,36,37,38,39,40,
+						41,42,43,44,45,46,47,48,49,50,
+						51,52,53,54,55,56,57,58,59,60};
+
+	int[] _iArrMoney = {10,11,12,13,14,15,16,17,18,19,
+						20,21,22,23,24,25,26,27,28,29,
+						30,31,32,33,34,35,36,37,38,39,
+						40,41,42,43,44,45,46,47,48,49};
+	int[] _iIceFreeze = {5,5,5,7,7,7};
+    int[] _iFireStun = {1,1,1,2,2,2};
+    int[] _iLightParalyze = {1,1,1,2,2,2};
+ 
+	void Awake(){
+		if(this.transform.position.y == -3.2f){
+			for (int i = 0; i < bodys.Length; i++) {
+				bodys [i].GetComponent<SpriteRenderer> ().sortingLayerName = "Enemy29";
+			}
+		}else if(this.transform.position.y == -2.5f){
+			for (int i = 0; i < bodys.Length; i++) {
+				bodys [i].GetComponent<SpriteRenderer> ().sortingLayerName = "Enemy16";
+			}
+		}else{
+			for (int i = 0; i < bodys.Length; i++) {
+				bodys [i].GetComponent<SpriteRenderer> ().sortingLayerName = "Enemy3";
+			}
+		}
+	} 
+
+	void Start () {
+		animator = GetComponent<Animator> ();
+		animator_speed = animator.speed;
+        _iCurrentState = ES2.Load<int>("current_stage");
+        _iHp = _iArrHeath [_iCurrentState-1];
+        heath = heath.GetComponent<tk2dSlicedSprite> ();
+        _iUpdateHeath_X = heath.GetComponent<tk2dSlicedSprite>().dimensions.x;
+        _iUpdateHeath_Y = heath.GetComponent<tk2dSlicedSprite>().dimensions.y;
+	}
+	
+
+	void Update () {
+		if (!isDeath && !isMove){
+			this.transform.Translate(_speed * Time.deltaTime);
+		}else if(!isDeath && isMove){
+			animator.SetBool ("attack", true);
+		}
+
+		if (heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 && isDie ){
+            isDie = false;
+		GameObject.Find("SoundManager").SendMessage("play_audio_pig_large_death",SendMessageOptions.DontRequireReceiver);
+		if(Random.Range(0,2) == 0){
+                GameObject coin = Resources.Load<GameObject>("Coin");
+                coin.GetComponent<Coin>().setCoin(3);
+            if( _iCurrentState <= 5){
+						    switch_coin(1, coin);
+						}else if(_iCurrentState > 5 && _iCurrentState <= 10){
+							switch_coin(2, coin);
+						}else if(_iCurrentState > 10 && _iCurrentState <= 15){
+							switch_coin(3, coin);
+						}else if(_iCurrentState > 15 && _iCurrentState <= 20){
+							switch_coin(4, coin);
+						}else{
+							switch_coin(5, coin);
+						}
+		}
+            destroy();
+        } 
+    }
+    
+    
+	void switch_coin(int number, GameObject gameobject){
+		switch(number){
+		case 1:
+			Instantiate (gameobject, transform.position, Quaternion.identity);
+			break;
+
+		case 2:
+			Instantiate (gameobject, new Vector3(transform.position.x, transform.position.y , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.12f, transform.position.y , transform.position.z), Quaternion.identity);
+			break;
+		case 3:
+			Instantiate (gameobject, new Vector3(transform.position.x, transform.position.y , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.12f,transform.position.y - 0.15f , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x-0.12f,transform.position.y - 0.15f , transform.position.z), Quaternion.identity);
+			break;
+		case 4:
+			Instantiate (gameobject, new Vector3(transform.position.x, transform.position.y , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.15f, transform.position.y  , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.15f, transform.position.y - 0.15f , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x, transform.position.y - 0.15f , transform.position.z), Quaternion.identity);
+			break;
+		case 5:
+			Instantiate (gameobject, new Vector3(transform.position.x, transform.position.y , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.15f, transform.position.y  , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.15f, transform.position.y - 0.15f , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x, transform.position.y - 0.15f , transform.position.z), Quaternion.identity);
+			Instantiate (gameobject, new Vector3(transform.position.x+0.075f, transform.position.y - 0.075f , transform.position.z), Quaternion.identity);
+			break;
+		}
+	}
+
+	void OnTriggerEnter2D(Collider2D coll){
+		if(coll.gameObject.tag == "Battle"){
+			isMove = true;
+		}else if(coll.gameObject.tag == "Axe1"){
+			if (!_bIced) {
+				StartCoroutine (hit_damage_axe (0.1f));
+			}
+		}else if(coll.gameObject.tag == "Light"){
+			if (!_bIced) {
+				StartCoroutine(hit_damage_light(_iLightParalyze[ES2.Load<int>("light_level_skill")]));
+			}
+		}else if(coll.gameObject.tag == "Ice"){
+			StartCoroutine(hit_damage_ice(_iIceFreeze[ES2.Load<int>("ice_level_skill")]));
+		}
+		else if(coll.gameObject.tag == "Fire"){
+			if(!_bIced){
+				StartCoroutine(hit_damage_fire(_iFireStun[ES2.Load<int>("fire_level_skill")]));
+			}
+		}else if(coll.gameObject.tag == "Tower"){
+			isMove = true;
+		}
+	}
+
+	public void skill_pig_green_active(){
+		GameObject prefab_skill_pig_green = Resources.Load<GameObject>("skill_pig_green");
+		prefab_skill_pig_green.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
+        prefab_skill_pig_green.GetComponent<skill_pig_blu>().explode_clip_name = 0;
+        Instantiate(prefab_skill_pig_green, skill.transform.position, Quaternion.identity);
+	}
+
+	public void updateHeathEnemy(float value){
+		GameObject _effect = (GameObject)Instantiate (hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0 ), Quaternion.identity);
+		_effect.transform.parent = this.gameObject.transform;
+        _effect.GetComponent<hp>()._fValueHp = value;
+        _iUpdateHeath_X -= value*90/_iHp;
+
+		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || value > _iUpdateHeath_X){
+			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (0 , _iUpdateHeath_Y);
+		}else{
+			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (_iUpdateHeath_X , _iUpdateHeath_Y);
+		}
+	}
+
+    int attack_damage(){
+		return _iArrDamage [_iCurrentState - 1];
+	}
+
+	public void setHitDamage(int value){
+		_iHitDamage = value;
+	}
+
+	int getHitDamage(){
+		return _iHitDamage;
+	}
+
+	IEnumerator hit_damage(){
+		isDeath = true;
+		yield return new WaitForSeconds(0.1f);
+		isDeath = false;
+	}
+
+	IEnumerator hit_damage_axe(float time){
+		GameObject.Find("SoundManager").SendMessage("play_audio_hit",SendMessageOptions.DontRequireReceiver);
+		isDeath = true;
+		animator.speed = 0;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys [i].GetComponent<SpriteRenderer> ().color = Color.red;
+		}
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		animator.speed = animator_speed;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys [i].GetComponent<SpriteRenderer> ().color = new Color (255f, 144f, 100f, 255f);
+		}
+	}
+
+	IEnumerator hit_damage_ice(float time){
+		isDeath = true;
+		_bIced = true;
+		animator.speed = 0;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0,255,255,255);
+		}
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		_bIced = false;
+		animator.speed = animator_speed;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,255,255,255);
+		}
+	}
+
+	IEnumerator hit_damage_fire(float time){
+		isDeath = true;
+		animator.speed = 0;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,69,0,255);
+		}
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		animator.speed = animator_speed;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys[i].GetComponent<SpriteRenderer>().color = Color.white;
+		}
+	}
+
+	IEnumerator hit_damage_light(float time){
+		isDeath = true;
+		animator.speed = 0;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys [i].GetComponent<SpriteRenderer> ().color = Color.yellow;
+		}
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		animator.speed = animator_speed;
+		for (var i = 0; i < bodys.Length; i++) {
+			bodys[i].GetComponent<SpriteRenderer>().color = Color.white;
+		}
+	}
+
+	void destroy(){
+		animator.enabled = false;
+		isMove = true;
+		die.SetActive (true);
+		live.SetActive (false);
+		this.gameObject.GetComponent<Collider2D> ().enabled = false;
+		iTween.FadeTo(die, iTween.Hash("alpha",0, "time",1,"oncomplete","fade_complete","oncompletetarget",this.gameObject));
+	}
+
+	void fade_complete(){
+		Destroy (this.gameObject);
+	}
+}

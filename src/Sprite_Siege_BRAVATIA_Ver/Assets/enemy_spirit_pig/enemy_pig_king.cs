@@ -1,0 +1,308 @@
+using UnityEngine;
+using System.Collections;
+
+public class enemy_pig_king : MonoBehaviour {
+	
+	//Vector3 _speed.
+	public Vector3 _speed;
+	public int id;
+	//live.
+	public GameObject live;
+	
+	//die.
+	public GameObject die;
+	
+	//skill.
+	public GameObject skill;
+	
+	//tower.
+	public GameObject tower;
+	
+	//heath_bar.
+	public GameObject[] bodys;
+	
+	public tk2dSlicedSprite heath;
+	
+	//check_destroy
+	private bool isDie= true;
+	
+	public GameObject king;
+	
+	public GameObject hp;
+	
+	//Heath init.
+	private int _iHp;
+	
+	private int[] _iArrDamage = {10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 20, 20, 20, 20, 20, 20, 20, 20, 20, 60, 30, 30, 30, 30, 30, 30, 30, 30, 30, 30, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40};
+	
+	private int[] _iArrHeath = {200, 200, 200, 200, 200, 200, 200, 200, 200, 200,
+											   400, 400, 400, 400, 400, 400, 400, 400, 400, 400,
+											   500, 500, 500, 500, 500, 500, 500, 500, 500, 500,
+											   600, 600, 600, 600, 600, 600, 600, 600, 600, 600};
+	
+	private int[] _iArrMoney = {10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 
+										   20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 
+										   30, 30, 30, 30, 30, 30, 30, 30, 30, 30, 
+										   40, 40, 40, 40, 40, 40, 40, 40, 40, 40 
+										   };
+	
+	private int _iCurrentState;
+	
+	private int _iHitDamage;
+	
+	private float _iUpdateHeath_X;
+	
+	private float _iUpdateHeath_Y;
+	
+	public bool isMove;
+	
+	private bool isDeath;
+	
+	private bool isCheck;
+	
+	//Animator.
+	private Animator animator;
+	
+	private float animator_speed;
+	
+	private int[] _iIceFreeze = {5,5,5,7,7,7};
+	private int[] _iFireStun = {1,1,1,2,2,2};
+	private int[] _iLightParalyze = {1,1,1,2,2,2};
+	
+	private bool _bIced;
+	
+	void Start()
+	{
+		//Get components.
+		animator = GetComponent<Animator>();
+		
+		animator_speed = animator.speed;
+		
+		_iCurrentState = ES2.Load<int>("current_stage");
+		
+		_iHp = _iArrHeath[_iCurrentState-1];
+		
+		heath = heath.GetComponent<tk2dSlicedSprite>();
+		
+		_iUpdateHeath_X = heath.dimensions.x;
+		
+		_iUpdateHeath_Y = heath.dimensions.y;
+	}
+	
+	void Update()
+	{
+		//Move.
+		if(!isDeath && !isMove)
+		{
+			transform.parent.Translate(_speed * Time.deltaTime);
+		}
+		else if(!isDeath && isMove)
+		{
+			transform.parent.Translate(Vector3.zero);
+			animator.SetBool("attack", true);
+		}
+		
+		//Destroy.
+		if(heath.dimensions.x <= 0 && isDie)
+		{
+			isDie = false;
+			GameObject obj = Resources.Load<GameObject>("Coin");
+			obj.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentState-1]);
+			//Add coins.
+			Instantiate(obj, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
+			Instantiate(obj, new Vector3(transform.position.x + 0.15f, transform.position.y, transform.position.z),Quaternion.identity);
+			Instantiate(obj, new Vector3(transform.position.x+0.15f, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
+			Instantiate(obj, new Vector3(transform.position.x, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
+			Instantiate(obj, new Vector3(transform.position.x+ 0.075f, transform.position.y- 0.075f, transform.position.z),Quaternion.identity);
+			destroy();
+		}
+	}
+	
+	void OnTriggerEnter2D(Collider2D coll)
+	{
+		if(coll.gameObject.tag == "Battle"){
+			isMove= true;
+		}
+		
+		if(coll.gameObject.tag == "Axe1"){
+			GameObject.Find("SoundManager").SendMessage("play_audio_hit", SendMessageOptions.DontRequireReceiver);
+			if(!_bIced)
+			StartCoroutine(hit_damage_axe(0.1f));
+		}
+		
+		if(coll.gameObject.tag == "Light"){
+			if(!_bIced)
+			{
+				StartCoroutine(hit_damage_light(_iLightParalyze[ES2.Load<int>("light_level_skill")]));
+			}
+		}
+		
+		if(coll.gameObject.tag == "Ice"){
+			StartCoroutine(hit_damage_ice(_iIceFreeze[ES2.Load<int>("ice_level_skill")]));
+		}
+
+		if(coll.gameObject.tag == "Fire"){
+			if(!_bIced)
+			{
+				StartCoroutine(hit_damage_fire(_iFireStun[ES2.Load<int>("fire_level_skill")]));
+			}
+		}
+		
+		//Hit tower.
+		if(coll.gameObject.tag == "Tower"){
+			isCheck = true;
+			tower = coll.gameObject;
+			isMove = true;
+		}
+	}
+	
+	public void skill_pig_king_active()
+	{
+		
+		switch(id)
+		{
+			case 1:
+			GameObject obj = Resources.Load<GameObject>("skill_pig_king_large");
+            obj.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
+			obj.GetComponent<skill_pig_blu>().explode_clip_name = 1;
+			Instantiate(obj, skill.transform.position,Quaternion.identity);
+			break;
+			case 2:
+			GameObject obj2 = Resources.Load<GameObject>("skill_pig_king_large2");
+			obj2.GetComponent<skill_pig_king2>()._fDamage = attack_damage();
+			Instantiate(obj2, skill.transform.position,Quaternion.identity);
+			break;
+			default:
+			break;
+		}
+	}
+	
+
+	//hit_and_tun.
+	private void hit_and_run(){
+		isMove = true;
+		isDeath = false;
+	}
+	
+	//stop_hit_and_run.
+	private void stop_hit_and_run(){
+		isMove = false;
+		isDeath = false;
+	}
+	
+	public void updateHeathEnemy(float value)
+	{
+		GameObject obj = (GameObject)Instantiate(hp, 
+												 new Vector3(transform.position.x-0.2f, transform.position.y + 0.8f,0), 
+												 Quaternion.identity);
+		obj.transform.parent = gameObject.transform;
+		obj.GetComponent<hp>()._fValueHp = value;
+		_iUpdateHeath_X -=  value * 90 / _iHp;
+		if(heath.dimensions.x <= 0 || value > _iUpdateHeath_X)
+		{
+			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
+		}
+		else
+		{
+			heath.dimensions = new Vector2(_iUpdateHeath_X, _iUpdateHeath_Y);
+		}
+	}
+	
+	private int attack_damage() {
+		return _iArrDamage[_iCurrentState-1];
+	}
+	
+	public void setHitDamage(int value){
+		_iHitDamage = value;
+	}
+	
+	private int getHitDamage(){
+		return _iHitDamage;
+	}
+	
+	//hit_damage.
+	IEnumerator hit_damage(){
+		isDeath = true;
+		yield return new WaitForSeconds(0.1f);
+		isDeath = false;
+	}
+	
+	IEnumerator hit_damage_axe(float time){
+		isDeath = true;
+		animator.speed = 0;
+		
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		animator.speed = animator_speed;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color(255,144,100,255);
+	}
+	
+	IEnumerator hit_damage_ice(float time){
+		isDeath = true;
+		_bIced = true;
+		animator.speed = 0;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0,255,255,255);
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		_bIced = false;
+		animator.speed = animator_speed;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,255,255,255);
+	}
+	
+	IEnumerator hit_damage_fire(float time)
+	{
+		isDeath = true;
+		animator.speed = 0;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,69,0,255);
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		animator.speed = animator_speed;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,255,255,255);
+	}
+	
+	IEnumerator hit_damage_light(float time)
+	{
+		isDeath = true;
+		animator.speed = 0;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
+		yield return new WaitForSeconds(time);
+		isDeath = false;
+		animator.speed = animator_speed;
+		for(int i =0; i < bodys.Length; i++)
+			bodys[i].GetComponent<SpriteRenderer>().color = Color.white;
+	}	
+	
+	//destroy.
+	private void destroy(){
+		isMove= true;
+		die.SetActive(true);
+		live.SetActive(false);
+		gameObject.GetComponent<Collider2D>().enabled = false;
+		iTween.FadeTo(die, iTween.Hash("alpha", 0, "time", 1, "oncomplete", "fade_complete", "oncompletetarget", king));
+	}
+	
+	//Call attack.
+	public void attack(){
+		if(!isCheck)
+		{
+			isMove= true;
+			gameObject.GetComponent<Animator>().SetBool("attack", true);
+		}
+	}
+	//Call move.
+	public void move(){
+		if(!isCheck)
+		{
+			isMove= false;
+			gameObject.GetComponent<Animator>().SetBool("attack", false);
+		}
+	}
+}
