@@ -11,9 +11,11 @@ public static class Host
 	{
 		Engine.Restart();
 		Engine.Build(Prefabs.Register);
+		Engine.Build(Gameplay.Register);
 		Engine.AddScene("Menu", Scenes.Menu);
 		Engine.AddScene("ChoseMap", Scenes.ChoseMap);
 		Engine.AddScene("Shop", Scenes.Shop);
+		Engine.AddScene("GamePlay", Gameplay.Scene);
 		Engine.LoadLevel("Menu");
 		Engine.Step();
 	}

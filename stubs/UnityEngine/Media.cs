@@ -11,11 +11,12 @@ namespace UnityEngine
 
 		Dictionary<string, Clip> clips = new Dictionary<string, Clip>();
 		string current;
-		bool looping;
+		bool looping, triggered;
 		float time;
 		public float speed = 1;
 
-		// Host data: the clip that a parameter plays, its length and its events as time, method, time, method...
+		// Host data: the clip that a parameter plays ("" for the default state), its length and its events
+		// as time, method, time, method...
 		public void AddClip(string parameter, float length, params object[] events)
 		{
 			Clip clip = new Clip { length = length };
@@ -24,13 +25,20 @@ namespace UnityEngine
 			clips[parameter] = clip;
 		}
 
+		// A trigger's clip, once started, is not left again (a state with no way out, such as dying).
 		public void SetBool(string name, bool value)
 		{
-			if (value && (current != name || !looping)) Play(name, true);
+			if (triggered) return;
+			if (value && current != name) Play(name, true);
 			else if (!value && current == name) current = null;
 		}
 
-		public void SetTrigger(string name) { Play(name, false); }
+		public void SetTrigger(string name)
+		{
+			if (!clips.ContainsKey(name)) return;
+			triggered = true;
+			Play(name, false);
+		}
 
 		void Play(string name, bool loop)
 		{
@@ -42,6 +50,7 @@ namespace UnityEngine
 
 		void Update()
 		{
+			if (current == null && !triggered) Play("", true);
 			if (current == null) return;
 			Clip clip = clips[current];
 			float from = time;

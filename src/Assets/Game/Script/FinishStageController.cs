@@ -329,6 +329,11 @@ public class FinishStageController : MonoBehaviour
 		iTween.ValueTo (gameObject, iTween.Hash ("from", 0, "to", 10, "time", 1, "onupdate", "move_finish_state", "oncomplete", "switch_scenes", "oncompleteparams", 0, "easetype", iTween.EaseType.easeOutCirc));
 	}
 
+	void move_finish_state(float value)
+	{
+		transform.position = new Vector3 (value, transform.position.y, transform.position.z);
+	}
+
 	void switch_scenes(int id)
 	{
 		Constants._bFinishStage = !Constants._bFinishStage;
