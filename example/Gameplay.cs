@@ -21,7 +21,7 @@ static class Gameplay
 		Trigger("tutorial", "tutorial", 2, -2.5f, 0.2f, 4);
 
 		Tower tower = Make.Add<Tower>("Tower", null, -6.5f, -1.5f, true, "Tower");
-		tower.gameObject.AddComponent<Collider2D>().size = new Vector2(2, 5);
+		tower.gameObject.AddComponent<Collider2D>().size = new Vector2(5, 5);
 		tower.heath = Make.Bar("heath", tower.gameObject, 0, 3);
 		tower.finish = finish;
 		Make.Obj("Battle", tower.gameObject, 2, -1, true, "Battle").AddComponent<Collider2D>().size = new Vector2(1, 3);

@@ -101,6 +101,15 @@ public class iTween : MonoBehaviour
 				if (c is SpriteRenderer || c is tk2dBaseSprite) yield return c;
 	}
 
+	// Without a delay, the tween takes hold at once (a From tween jumps to its start).
+	void Start()
+	{
+		if (delay > 0) return;
+		begun = true;
+		Begin();
+		Apply(0);
+	}
+
 	void Update()
 	{
 		if (done) return;

@@ -253,10 +253,14 @@ namespace UnityEngine
 			Component asComponent = original as Component;
 			GameObject source = asComponent != null ? asComponent.gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-			GameObject clone = CloneTree(source.transform, null, map);
+			GameObject clone = null;
+			Build(() =>
+			{
+				clone = CloneTree(source.transform, null, map);
+				foreach (KeyValuePair<Object, Object> pair in map.ToList())
+					if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+			});
 			clone.name = source.name + "(Clone)";
-			foreach (KeyValuePair<Object, Object> pair in map.ToList())
-				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			if (position.HasValue) clone.transform.local = position.Value;
 			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
 			Activate(clone);

@@ -87,6 +87,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			components.Add(c);
+			if (transform != null && activeInHierarchy) Engine.Activate(this);
 			return c;
 		}
 
