@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, spring, easeInQuad, easeOutQuad, easeInCubic, easeOutCubic, easeInCirc, easeOutCirc, easeInOutExpo }
+	public enum EaseType { linear, spring, easeOutQuad, easeInCubic, easeInCirc, easeOutCirc, easeInOutExpo }
 
 	enum Kind { Move, MoveFrom, Scale, Value, Shake, Fade, Wait }
 

@@ -23,7 +23,6 @@ public class GooglePurchaseTemplate
 
 public class GoogleProductTemplate
 {
-	public string SKU;
 	public string title;
 }
 
@@ -72,7 +71,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public void retrieveProducDetails()
 	{
 		inventory.products.Clear();
-		foreach (string sku in skus) inventory.products.Add(new GoogleProductTemplate { SKU = sku, title = sku });
+		foreach (string sku in skus) inventory.products.Add(new GoogleProductTemplate { title = sku });
 		if (ActionRetrieveProducsFinished != null) ActionRetrieveProducsFinished(new BillingResult(BillingResponse.ResultOk, null));
 	}
 

@@ -42,13 +42,13 @@ namespace UnityEngine
 	public sealed class Rigidbody2D : Component
 	{
 		public bool isKinematic;
-		public float gravityScale = 1, mass = 1;
+		public float gravityScale = 1;
 		public Vector2 velocity;
 
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
-			velocity = velocity + force * ((mode == ForceMode2D.Impulse ? 1 : 0.02f) / mass);
+			velocity = velocity + force * (mode == ForceMode2D.Impulse ? 1 : 0.02f);
 		}
 	}
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
@@ -24,13 +24,11 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		internal static float unscaledTime { get; private set; }
 
 		internal static void Advance()
 		{
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			unscaledTime += frame;
 		}
 	}
 
@@ -116,13 +114,13 @@ namespace UnityEngine
 		public static int graphicsMemorySize { get { return 256; } }
 	}
 
-	public struct Resolution { public int width, height, refreshRate; }
+	public struct Resolution { public int refreshRate; }
 
 	public static class Screen
 	{
 		public static int width { get { return 800; } }
 		public static int height { get { return 480; } }
-		public static Resolution currentResolution { get { return new Resolution { width = 800, height = 480, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { refreshRate = 60 }; } }
 	}
 
 	public static class GUI
