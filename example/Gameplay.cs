@@ -42,16 +42,9 @@ static class Gameplay
 		spawner.tower = tower;
 
 		Make.Button("Button_Pause", null, 7.5f, 4.2f, "pause").gameObject.AddComponent<Button_Pause>().pause = pause;
-		Button_Skill_Light light = SkillButton<Button_Skill_Light>("Button_Skill_Light", -7.5f);
-		light.light_skill = Make.Sprite("light_skill", light.gameObject, "skill set", 0, 0, false).gameObject;
-		Wire(light, light.gameObject);
-		foreach (string name in new[] { "Ice", "Fire" })
-		{
-			Button_Skill skill = SkillButton<Button_Skill>("Button_Skill_" + name, name == "Ice" ? -5.5f : -3.5f);
-			skill.skill_name = name;
-			skill.skill = Make.Sprite("skill", skill.gameObject, "skill " + name.ToLower(), 0, 0, false).gameObject;
-			Wire(skill, skill.gameObject);
-		}
+		SkillButton<Button_Skill_Light>("Button_Skill_Light", -7.5f, "skill set");
+		SkillButton<Button_Skill>("Button_Skill_Ice", -5.5f, "skill ice").skill_name = "Ice";
+		SkillButton<Button_Skill>("Button_Skill_Fire", -3.5f, "skill fire").skill_name = "Fire";
 
 		GameObject sound = new GameObject("SoundManager");
 		SoundManager manager = sound.AddComponent<SoundManager>();
@@ -59,22 +52,18 @@ static class Gameplay
 		Make.Add<Admob_Ads>("Admob_Ads");
 	}
 
-	static T SkillButton<T>(string name, float x) where T : Component
+	// A skill launcher: its 3D collider, the skill it drags, a clipped delay sprite, two load sprites and a shadow.
+	static T SkillButton<T>(string name, float x, string sprite) where T : Button_Skill_Light
 	{
 		T button = Make.Add<T>(name, null, x, -4.2f);
 		button.gameObject.AddComponent<Collider>().size = new Vector3(1, 1, 1);
+		button.light_skill = Make.Sprite("light_skill", button.gameObject, sprite, 0, 0, false).gameObject;
+		button.skill_delay = Make.Add<tk2dClippedSprite>("skill_delay", button.gameObject).gameObject;
+		button.skill_load = Make.Obj("skill_load", button.gameObject);
+		Make.Sprite("load0", button.skill_load, "vong");
+		Make.Sprite("load1", button.skill_load, "icon");
+		button.shadow = Make.Sprite("shadow", button.gameObject, "bong").gameObject;
 		return button;
-	}
-
-	// The reload graphics both launchers share: a clipped delay sprite, two load sprites and a shadow.
-	static void Wire(Component button, GameObject parent)
-	{
-		Set(button, "skill_delay", Make.Add<tk2dClippedSprite>("skill_delay", parent).gameObject);
-		GameObject load = Make.Obj("skill_load", parent);
-		Make.Sprite("load0", load, "vong");
-		Make.Sprite("load1", load, "icon");
-		Set(button, "skill_load", load);
-		Set(button, "shadow", Make.Sprite("shadow", parent, "bong").gameObject);
 	}
 
 	static GameObject Trigger(string name, string tag, float x, float y, float width, float height)
