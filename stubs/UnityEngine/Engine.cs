@@ -104,7 +104,6 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.Advance();
-			foreach (GameObject go in Live().Where(o => o.transform.parent == null).ToList()) Activate(go);
 			for (bool again = true; again;)
 			{
 				again = false;
@@ -143,9 +142,7 @@ namespace UnityEngine
 		static bool Ready(Coroutine c)
 		{
 			WaitForSeconds w = c.waiting as WaitForSeconds;
-			if (w != null) return Time.time >= w.until;
-			Coroutine inner = c.waiting as Coroutine;
-			return inner == null || inner.done;
+			return w == null || Time.time >= w.until;
 		}
 
 		internal static void StepCoroutine(MonoBehaviour m, Coroutine c)
