@@ -26,8 +26,8 @@ public class GameTests : Play
 		Run("tap 0 3", "wait 0.2");
 		Assert.Equal(3, Count("Axe7(Clone)"));
 		Assert.Equal(new[] { 1.8f, 3f, 4.2f }, Engine.SceneObjects().Where(o => o.name == "Axe7(Clone)").Select(o => o.GetComponent<Axe>().targetPosition.y).OrderBy(y => y));
-		Run("tap 8 4.2");
-		Assert.Equal(0, Count("pause(Clone)"));
+		Run("tap 7.5 4.2");
+		Assert.Equal(new Vector3(0, 3, 0), Find("Hero").GetComponent<Hero>().target);
 
 		GameObject enemy = Send("enemy_small", 1);
 		Run("tap 0 -2.5");
