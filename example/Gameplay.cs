@@ -46,9 +46,7 @@ static class Gameplay
 		SkillButton<Button_Skill>("Button_Skill_Ice", -5.5f, "skill ice").skill_name = "Ice";
 		SkillButton<Button_Skill>("Button_Skill_Fire", -3.5f, "skill fire").skill_name = "Fire";
 
-		GameObject sound = new GameObject("SoundManager");
-		SoundManager manager = sound.AddComponent<SoundManager>();
-		foreach (System.Reflection.FieldInfo field in typeof(SoundManager).GetFields()) field.SetValue(manager, Make.Clip(field.Name));
+		Scenes.SoundManager();
 		Make.Add<Admob_Ads>("Admob_Ads");
 	}
 

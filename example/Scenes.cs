@@ -114,7 +114,7 @@ static class Scenes
 		return Make.Array(5, i => Make.Sprite(name + i, parent, "level", -1 + i * 0.8f, y, false).gameObject);
 	}
 
-	static void SoundManager()
+	public static void SoundManager()
 	{
 		SoundManager sound = Make.Add<SoundManager>("SoundManager");
 		foreach (System.Reflection.FieldInfo field in typeof(SoundManager).GetFields())
