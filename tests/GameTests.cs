@@ -227,6 +227,10 @@ public class GameTests : Play
 		Assert.Equal("Shop", Engine.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Button_Pause._bPause);
+		Stage(1, 5);
+		Run("click Button_Pause", "click resume", "wait 0.1");
+		Assert.Equal("Shop", Engine.loadedLevel);
+		Assert.Equal(1, Engine.errors);
 	}
 
 	[Fact]

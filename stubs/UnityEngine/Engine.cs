@@ -344,7 +344,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
 		}
 
-		static void Report(Exception e)
+		internal static void Report(Exception e)
 		{
 			errors++;
 			Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);

@@ -9,12 +9,17 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action OnUp;
 
 	// The host's click: reaches the item only while its object is active and its Collider, where it has one, is on.
+	// A handler's exception is reported, as Unity logs it, and the program goes on.
 	public bool Click()
 	{
 		Collider collider = GetComponent<Collider>();
 		if (!gameObject.activeInHierarchy || (collider != null && !collider.enabled)) return false;
-		if (OnUp != null) OnUp();
-		if (OnClick != null) OnClick();
+		try
+		{
+			if (OnUp != null) OnUp();
+			if (OnClick != null) OnClick();
+		}
+		catch (Exception e) { Engine.Report(e); }
 		return true;
 	}
 }
