@@ -20,8 +20,14 @@ public class ShopTests : Play
 		Assert.Equal("+7", Text("txt_damage"));
 		Assert.Equal("5999", Text("txt_price"));
 		Assert.Equal("riu 3", Sprite("icon"));
+		Assert.DoesNotContain("Sound: audio_buy_success", Run("click buy"));
+		Assert.Equal(-1, SavedArray("_iArrBuyAxes")[2]);
+		ES2.Save(20000, "coin");
+		Run("click exit", "click _gAxes2");
 		Assert.Contains("Sound: audio_buy_success", Run("click buy"));
 		Assert.Equal(3, SavedArray("_iArrBuyAxes")[2]);
+		Assert.Equal(14001, Saved("coin"));
+		Assert.Equal("14001", Text("_tk2dTextCoin"));
 		Assert.Null(Find("Block_Axe2"));
 		Run("click equip");
 		Assert.Equal(2, Saved("_iAxeIndex"));
@@ -33,15 +39,22 @@ public class ShopTests : Play
 		Run("click buy", "click equip");
 		Assert.Equal(3, Saved("_iShieldIndex"));
 		Assert.Equal(4, SavedArray("_iArrEquipShields")[3]);
+		Run("click _gAxes1", "click buy", "click exit", "click button_back", "wait 1.5", "click _gStage0", "wait 0.5");
+		Assert.Equal(2003, Saved("coin"));
+		Assert.Equal(new[] { 1, 2, 3, -1, -1, -1, -1, -1 }, SavedArray("_iArrBuyAxes"));
+		Assert.Equal(new[] { 1, -1, 3, -1, -1, -1, -1, -1 }, SavedArray("_iArrEquipAxes"));
 	}
 
 	[Fact]
 	public void HighTiersNeedTheirLevel()
 	{
+		ES2.Save(30000, "coin");
 		ToShop();
 		Run("click _gAxes5", "click buy");
 		Assert.Equal("Require 10 level!!!", Text("message"));
 		Assert.Equal(-1, SavedArray("_iArrBuyAxes")[5]);
+		Assert.Equal(30000, Saved("coin"));
+		Assert.Null(Find("equip"));
 		Run("click exit", "click _gShields6", "click buy");
 		Assert.Equal("Require 15 level!!!", Text("message"));
 		Run("click exit");
@@ -51,26 +64,36 @@ public class ShopTests : Play
 		Assert.Equal(5, SavedArray("_iArrBuyAxes")[4]);
 		Assert.Equal("Require 15 level!!!", Text("message"));
 		Assert.Equal(-1, SavedArray("_iArrBuyShields")[6]);
+		Assert.Equal(20001, Saved("coin"));
 	}
 
 	[Fact]
 	public void SkillInfoAndUpgradesFollowTheSavedLevel()
 	{
+		ES2.Save(2, "jewel");
 		ToShop();
 		Run("click button_skill", "click button_fire");
 		Assert.Equal("FIRE", Text("txt_name"));
 		Assert.Equal("5", Text("txt_damage"));
 		Assert.Equal("STUN: 1", Text("txt_magic_name"));
 		Assert.Equal("30", Text("txt_delay"));
-		Run("click ok");
+		Run("click ok", "click button_fire_upgrade", "click button_ice_upgrade", "click button_light_upgrade");
+		Assert.Equal(0, Saved("fire_level_skill") + Saved("ice_level_skill") + Saved("light_level_skill"));
+		Assert.Equal(2, Saved("jewel"));
+		ES2.Save(54, "jewel");
 		for (int i = 0; i < 4; i++) Run("click button_fire_upgrade");
 		Assert.Equal(4, Saved("fire_level_skill"));
+		Assert.Equal("26", Text("_tk2dTextJewel"));
 		Assert.NotNull(Find("_gFireLevel3"));
 		Assert.Null(Find("_gFireLevel4"));
 		Assert.Equal("20", Text("_tk2dTextPriceUpgrade1"));
 		Run("click button_fire_upgrade", "click button_fire_upgrade");
 		Assert.Equal(5, Saved("fire_level_skill"));
 		Assert.NotNull(Find("_gFireLevel4"));
+		Run("click button_ice_upgrade", "click button_light_upgrade", "click button_ice_upgrade", "click button_light_upgrade");
+		Assert.Equal(1, Saved("ice_level_skill"));
+		Assert.Equal(1, Saved("light_level_skill"));
+		Assert.Equal(0, Saved("jewel"));
 		Run("click button_fire");
 		Assert.Equal("40", Text("txt_damage"));
 		Assert.Equal("STUN: 2", Text("txt_magic_name"));
@@ -88,9 +111,15 @@ public class ShopTests : Play
 		Run("click button_tower", "click button_tower_info");
 		Assert.Equal("HP CURRENT: 100", Text("txt_current_hp"));
 		Assert.Equal("HP UPGRADE: 200", Text("txt_upgrade_hp"));
+		ES2.Save(40, "jewel");
 		Run("click ok");
 		for (int i = 0; i < 6; i++) Run("click button_tower_upgrade");
+		Assert.Equal(3, Saved("tower_level"));
+		Assert.Equal(17, Saved("jewel"));
+		ES2.Save(60, "jewel");
+		Run("click button_tower_upgrade", "click button_tower_upgrade", "click button_tower_upgrade");
 		Assert.Equal(5, Saved("tower_level"));
+		Assert.Equal(17, Saved("jewel"));
 		Run("click button_tower_info");
 		Assert.Equal("HP CURRENT: 600", Text("txt_current_hp"));
 		Assert.Equal("HP UPGRADE: 600", Text("txt_upgrade_hp"));
@@ -137,5 +166,8 @@ public class ShopTests : Play
 		Run("click gems1", "click coins1");
 		Assert.Equal(50, Saved("jewel"));
 		Assert.Equal(15000, Saved("coin"));
+		Run("click button_skill", "click button_ice_upgrade");
+		Assert.Equal(1, Saved("ice_level_skill"));
+		Assert.Equal("47", Text("_tk2dTextJewel"));
 	}
 }

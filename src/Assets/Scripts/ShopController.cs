@@ -143,8 +143,8 @@ public class ShopController : MonoBehaviour {
 		_iEquipShields[0] = 1;
 		ES2.Save<int>(_iBuyAxes, "_iArrBuyAxes");
 		ES2.Save<int>(_iBuyShields, "_iArrBuyShields");
-		ES2.Save<int>(_iBuyAxes, "_iArrEquipAxes");
-		ES2.Save<int>(_iBuyShields, "_iArrEquipShields");
+		ES2.Save<int>(_iEquipAxes, "_iArrEquipAxes");
+		ES2.Save<int>(_iEquipShields, "_iArrEquipShields");
 
 		if(ES2.Exists("ice_level_skill")){	
 			_iIceLevel = ES2.Load<int>("ice_level_skill");			
@@ -600,8 +600,10 @@ public class ShopController : MonoBehaviour {
 	}
 	void click_ice_upgrade(){
 		SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Shop", "Click", "Ice Upgrade Button");
+		update_jewel();
 		int i = ES2.Load<int>("ice_level_skill");
-		if(_iTotalJewel >= _iSkillPrice[i]){
+		if(_iTotalJewel < _iSkillPrice[i]){
+			return;
 		}
 		if(i < 5){
 			switch(i){
@@ -633,15 +635,17 @@ public class ShopController : MonoBehaviour {
 				_tk2dTextPriceUpgrade[0].text = _iSkillPrice[i+1].ToString();
 				_tk2dTextPriceUpgrade[0].Commit();
 			}
-			_iTotalJewel = _iTotalJewel + _iSkillPrice[i];
+			_iTotalJewel = _iTotalJewel - _iSkillPrice[i];
 			ES2.Save<int>(_iTotalJewel, "jewel");
 			SendMessage("update_jewel");
 		}
 	}
 	void click_fire_upgrade(){
 		SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Shop", "Click", "Fire Upgrade Button");
+		update_jewel();
 		int i = ES2.Load<int>("fire_level_skill");
-		if(_iTotalJewel >= _iSkillPrice[i]){
+		if(_iTotalJewel < _iSkillPrice[i]){
+			return;
 		}
 		if(i < 5){
 			switch(i){
@@ -673,15 +677,17 @@ public class ShopController : MonoBehaviour {
 				_tk2dTextPriceUpgrade[1].text = _iSkillPrice[i+1].ToString();
 				_tk2dTextPriceUpgrade[1].Commit();
 			}
-			_iTotalJewel = _iTotalJewel + _iSkillPrice[i];
+			_iTotalJewel = _iTotalJewel - _iSkillPrice[i];
 			ES2.Save<int>(_iTotalJewel, "jewel");
 			SendMessage("update_jewel");
 		}
 	}
 	void click_light_upgrade(){
 		SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Shop", "Click", "Light Upgrade Button");
+		update_jewel();
 		int i = ES2.Load<int>("light_level_skill");
-		if(_iTotalJewel >= _iSkillPrice[i]){
+		if(_iTotalJewel < _iSkillPrice[i]){
+			return;
 		}
 		if(i < 5){
 			switch(i){
@@ -713,15 +719,17 @@ public class ShopController : MonoBehaviour {
 				_tk2dTextPriceUpgrade[2].text = _iSkillPrice[i+1].ToString();
 				_tk2dTextPriceUpgrade[2].Commit();
 			}
-			_iTotalJewel = _iTotalJewel + _iSkillPrice[i];
+			_iTotalJewel = _iTotalJewel - _iSkillPrice[i];
 			ES2.Save<int>(_iTotalJewel, "jewel");
 			SendMessage("update_jewel");
 		}
 	}
 	void cick_tower_upgrade(){
 		SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Shop", "Click", "Tower Upgrade Button");
+		update_jewel();
 		int i = ES2.Load<int>("tower_level");
-		if(_iTotalJewel >= _iTowerPrice[i]){
+		if(_iTotalJewel < _iTowerPrice[i]){
+			return;
 		}
 		if(i < 5){
 			switch(i){
@@ -753,7 +761,7 @@ public class ShopController : MonoBehaviour {
 				_tk2dTextPriceUpgrade[3].text = _iTowerPrice[i+1].ToString();
 				_tk2dTextPriceUpgrade[3].Commit();
 			}
-			_iTotalJewel = _iTotalJewel + _iTowerPrice[i];
+			_iTotalJewel = _iTotalJewel - _iTowerPrice[i];
 			ES2.Save<int>(_iTotalJewel, "jewel");
 			SendMessage("update_jewel");
 		}

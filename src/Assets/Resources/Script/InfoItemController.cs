@@ -136,6 +136,10 @@ public class InfoItemController : MonoBehaviour
 
     void click_buy()
     {
+        if (_iTotalCoin < item.Price)
+        {
+            return;
+        }
         GameObject.Find("SoundManager").SendMessage("play_audio_buy_success", SendMessageOptions.DontRequireReceiver);
         switch (item.Index)
         {
@@ -155,6 +159,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 10 level!!!";
+                    return;
                 }
             break;
 
@@ -169,6 +174,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 10 level!!!";
+                    return;
                 }
                 break;
 
@@ -183,6 +189,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 15 level!!!";
+                    return;
                 }
                 break;
 
@@ -197,6 +204,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 15 level!!!";
+                    return;
                 }
                 break;
 
@@ -216,6 +224,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 10 level!!!";
+                    return;
                 }
                 break;
 
@@ -230,6 +239,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 10 level!!!";
+                    return;
                 }
                 break;
 
@@ -244,6 +254,7 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 15 level!!!";
+                    return;
                 }
                 break;
 
@@ -258,13 +269,14 @@ public class InfoItemController : MonoBehaviour
                     GameObject go = Resources.Load<GameObject>("PopupMessage");
                     GameObject _go = (GameObject)Instantiate(go, transform.position, Quaternion.identity);
                     _go.GetComponent<PopupMessage>().strMessage = "Require 15 level!!!";
+                    return;
                 }
                 break;
 
             default: break;
         }
 
-        _iTotalCoin = _iTotalCoin + item.Price;
+        _iTotalCoin = _iTotalCoin - item.Price;
         ES2.Save<int>(_iTotalCoin, "coin");
         gBuy.SetActive(false);
         gEquip.SetActive(true);
