@@ -1,5 +1,6 @@
 // Jobs 7 to 12: the game itself, from the shop's Next to the finish panel, through the start's GamePlay scene.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -70,11 +71,15 @@ public class GameTests : Play
 		foreach (string name in new[] { "enemy_small", "enemy_small_bum", "enemy_pig_brown", "enemy_fly", "enemy_bird", "enemy_ghost", "enemy_machine_blue", "enemy_machine_orange",
 			"enemy_pig_green", "enemy_pig_blu", "enemy_pig_king_small", "enemy_pig_machine_3", "enemy_pig_machine_4", "enemy_pig_king", "enemy_pig_king 2" })
 		{
-			Tower tower = Stage(1, 5);
+			Tower tower = Stage(20, 5);
 			GameObject enemy = Send(name.Split(' ')[0]);
 			if (name.EndsWith("2")) enemy.transform.GetChild(0).GetComponent<enemy_pig_king>().id = 2;
 			Assert.True(Until(() => tower.heath.dimensions.x < 90, 20), name + " attacks");
 			Transform body = enemy.GetComponent<Collider2D>() == null ? enemy.transform.GetChild(0) : enemy.transform;
+			MonoBehaviour script = body.GetComponent<MonoBehaviour>();
+			float hp = System.Convert.ToSingle(script.GetType().GetField("_iHp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(script));
+			body.gameObject.SendMessage("updateHeathEnemy", hp - 1);
+			Assert.Equal(90 / hp, Engine.SceneObjects().First(o => o.name == "heath" && o.transform.parent == body).GetComponent<tk2dSlicedSprite>().dimensions.x, 3);
 			for (int i = 0; i < 20 && enemy != null && body != null; i++) Run("tap " + body.position.x + " " + body.position.y, "wait 1");
 			Assert.True(Until(() => enemy == null, 5), name + " is removed");
 		}
@@ -84,9 +89,11 @@ public class GameTests : Play
 	[Fact]
 	public void PingPongPigFallsOnTheLineAndSplits()
 	{
-		Stage(1, 5);
+		Stage(20, 5);
 		GameObject pingpong = (GameObject)Object.Instantiate(Find("Spawner").GetComponent<SpawnerController>().enemies[5], new Vector3(2, -2.5f, 0), Quaternion.identity);
 		Engine.Step();
+		pingpong.GetComponent<enemy_pingpong>().updateHeathEnemy(19);
+		Assert.Equal(4.5f, pingpong.GetComponent<enemy_pingpong>().heath.dimensions.x, 3);
 		pingpong.GetComponent<enemy_pingpong>().updateHeathEnemy(1);
 		Assert.True(Until(() => pingpong == null, 3));
 		Vector3 fell = Engine.SceneObjects().Last(o => o.name == "enemy_small(Clone)").transform.position;

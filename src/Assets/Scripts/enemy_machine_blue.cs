@@ -213,7 +213,7 @@ public class enemy_machine_blue : MonoBehaviour
 		((hp)game_object.GetComponent<hp>())._fValueHp = value;
 
 		this._iUpdateHeath_X = this._iUpdateHeath_X - value * 90 / this._iHp;
-		if (this.heath.dimensions.x <= 0 || value > this._iUpdateHeath_X)
+		if (this.heath.dimensions.x <= 0 || this._iUpdateHeath_X * this._iHp / 90 < 0.5f)
 		{
 			this.heath_bar.SetActive(false);
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);

@@ -151,7 +151,7 @@ public class enemy_machine_orange : MonoBehaviour {
 		hp1.transform.parent = this.gameObject.transform;
 		hp1.GetComponent<hp> ()._fValueHp = value;
 		_iUpdateHeath_X -= value * 90 / _iHp;
-		if (heath.dimensions.x <= 0 || value > _iUpdateHeath_X) {
+		if (heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f) {
 			heath_bar.SetActive (false);
 			GameObject.Find ("SoundManager").SendMessage ("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);
 			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);

@@ -148,7 +148,7 @@ public class enemy_pig_blu : MonoBehaviour {
 		hp1.transform.parent = this.gameObject.transform;
 		hp1.GetComponent<hp> ()._fValueHp = value;
 		_iUpdateHeath_X -= value * 90 / _iHp;
-		if (heath.dimensions.x <= 0 || value > _iUpdateHeath_X) {
+		if (heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f) {
 			GameObject.Find ("SoundManager").SendMessage ("play_audio_pig_large_death", SendMessageOptions.DontRequireReceiver);
 			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
 		}

@@ -133,7 +133,7 @@ public class enemy_pingpong : MonoBehaviour {
 		_hp.GetComponent<hp>()._fValueHp = value;
 		
 		_fUpdateHeath_X 	-= 	(value*90)/_iHp;
-		if(heath.dimensions.x <= 0 || value > _fUpdateHeath_X ){
+		if(heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f ){
 			heath.dimensions = new Vector2(0, _fUpdateHeath_Y);
 		}
 		else{

@@ -207,7 +207,7 @@ public class enemy_pig_king_small : MonoBehaviour {
 		obj.transform.parent = gameObject.transform;
 		obj.GetComponent<hp>()._fValueHp = value;
 		_iUpdateHeath_X -=  value * 90 / _iHp;
-		if(heath.dimensions.x <= 0 || value > _iUpdateHeath_X)
+		if(heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
 		{
 			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
 		}

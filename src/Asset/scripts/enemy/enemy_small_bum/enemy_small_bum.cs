@@ -214,7 +214,7 @@ public class enemy_small_bum : MonoBehaviour
 		
 		_iUpdateHeath_X -= value * 90 / _iHp;
 		
-		if(heath.dimensions.x <=0 || value > _iUpdateHeath_X)
+		if(heath.dimensions.x <=0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
 		{
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_small_death",SendMessageOptions.DontRequireReceiver);
 			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);

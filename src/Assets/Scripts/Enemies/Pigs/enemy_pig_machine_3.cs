@@ -206,7 +206,7 @@ public class enemy_pig_machine_3 : MonoBehaviour
         hp_gameobject.transform.parent = this.gameObject.transform;
         hp_gameobject.GetComponent<hp>()._fValueHp = value;
         _iUpdateHeath_X -= (value * 90 / (float)_iHp);
-        if (heath.dimensions.x <= 0 || value > _iUpdateHeath_X)
+        if (heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
         {
             GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);
             heath.dimensions = new Vector2(0, _iUpdateHeath_Y);

@@ -169,7 +169,7 @@ public class enemy_pig_brown : MonoBehaviour {
 		_effect.GetComponent<hp>()._fValueHp = value;
         _iUpdateHeath_X -= value*90/_iHp;
 
-		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || value > _iUpdateHeath_X){
+		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f){
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death",SendMessageOptions.DontRequireReceiver);
 			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (0 , _iUpdateHeath_Y);
 		}else{

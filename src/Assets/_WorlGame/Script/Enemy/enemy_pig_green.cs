@@ -158,7 +158,7 @@ public class enemy_pig_green : MonoBehaviour {
         _effect.GetComponent<hp>()._fValueHp = value;
         _iUpdateHeath_X -= value*90/_iHp;
 
-		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || value > _iUpdateHeath_X){
+		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f){
 			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (0 , _iUpdateHeath_Y);
 		}else{
 			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (_iUpdateHeath_X , _iUpdateHeath_Y);

@@ -186,7 +186,7 @@ public class enemy_bird : MonoBehaviour
 		_goHP.transform.parent = this.gameObject.transform;
 		_goHP.GetComponent<hp>()._fValueHp = value;
 		_iUpdateHeath_X = _iUpdateHeath_X - (value*90f/_iHp);
-		if(heath.dimensions.x <= 0 || value > _iUpdateHeath_X)
+		if(heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
 		{
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_jetback_explode",SendMessageOptions.DontRequireReceiver);
 			heath.dimensions = new Vector2(0,_iUpdateHeath_Y);
