@@ -15,7 +15,7 @@ public class enemy_machine_blue : MonoBehaviour
 	private string currentAniamtion = string.Empty;
 
 	private int _iHp;
-	private int _iCurrentState;
+	private int _iCurrentStage;
 	private int _iHitDamage;
 	private float _iUpdateHeath_X;
 	private float _iUpdateHeath_Y;
@@ -63,8 +63,8 @@ public class enemy_machine_blue : MonoBehaviour
 	{
 		animator = GetComponent<Animator>();
 		animator_speed = animator.speed;
-		this._iCurrentState = ES2.Load<int>("current_stage");
-		this._iHp = this._iArrHeath[this._iCurrentState - 1];
+		this._iCurrentStage = ES2.Load<int>("current_stage");
+		this._iHp = this._iArrHeath[this._iCurrentStage - 1];
 		this.heath = this.heath.GetComponent<tk2dSlicedSprite>();
 		this._iUpdateHeath_X = this.heath.dimensions.x;
 		this._iUpdateHeath_Y = this.heath.dimensions.y;
@@ -95,24 +95,24 @@ public class enemy_machine_blue : MonoBehaviour
 			{
 				GameObject gameObject = Resources.Load<GameObject>("Coin");
 				((Coin)gameObject.GetComponent<Coin>()).setCoin(1);
-				if (_iCurrentState <= 5)
+				if (_iCurrentStage <= 5)
 				{
 
 					switch_coin(1, gameObject);
 				}
-				else if (_iCurrentState > 5 && _iCurrentState <= 10)
+				else if (_iCurrentStage > 5 && _iCurrentStage <= 10)
 				{
 					switch_coin(2, gameObject);
 				}
-				else if (_iCurrentState > 10 && _iCurrentState <= 15)
+				else if (_iCurrentStage > 10 && _iCurrentStage <= 15)
 				{
 					switch_coin(3, gameObject);
 				}
-				else if (_iCurrentState > 15 && _iCurrentState <= 20)
+				else if (_iCurrentStage > 15 && _iCurrentStage <= 20)
 				{
 					switch_coin(4, gameObject);
 				}
-				else if (_iCurrentState > 20)
+				else if (_iCurrentStage > 20)
 				{
 					switch_coin(5, gameObject);
 				}
@@ -228,7 +228,7 @@ public class enemy_machine_blue : MonoBehaviour
 
 	private int attack_damage()
 	{
-		return this._iArrDamage[this._iCurrentState - 1];
+		return this._iArrDamage[this._iCurrentStage - 1];
 	}
 
 	public void setHitDamage(int value)

@@ -11,7 +11,7 @@ public class enemy_machine_orange : MonoBehaviour {
 	public GameObject skill;
 	public GameObject tower;
 	private int _iHp;
-	private int _iCurrentState;
+	private int _iCurrentStage;
 	private int _iHitDamage;
 	private float _iUpdateHeath_X;
 	private float _iUpdateHeath_Y;
@@ -45,8 +45,8 @@ public class enemy_machine_orange : MonoBehaviour {
 	void Start () {
 		animator = GetComponent<Animator> ();
 		animator_speed = animator.speed;
-		_iCurrentState = ES2.Load<int> ("current_stage");
-		_iHp = _iArrHeath [_iCurrentState - 1];
+		_iCurrentStage = ES2.Load<int> ("current_stage");
+		_iHp = _iArrHeath [_iCurrentStage - 1];
 		heath = heath.GetComponent<tk2dSlicedSprite> ();
 		_iUpdateHeath_X = heath.dimensions.x;
 		_iUpdateHeath_Y = heath.dimensions.y;
@@ -67,13 +67,13 @@ public class enemy_machine_orange : MonoBehaviour {
 			if (Random.Range (0, 2) == 0) {
 				GameObject coin = Resources.Load<GameObject> ("Coin");
 				coin.GetComponent<Coin> ().setCoin (1);
-				if (_iCurrentState <= 5) {
+				if (_iCurrentStage <= 5) {
 					switch_coin (1, coin);
-				} else if (_iCurrentState > 5 && _iCurrentState <= 10) {
+				} else if (_iCurrentStage > 5 && _iCurrentStage <= 10) {
 					switch_coin (2, coin);
-				} else if (_iCurrentState > 10 && _iCurrentState <= 15) {
+				} else if (_iCurrentStage > 10 && _iCurrentStage <= 15) {
 					switch_coin (3, coin);
-				} else if (_iCurrentState > 15 && _iCurrentState <= 20) {
+				} else if (_iCurrentStage > 15 && _iCurrentStage <= 20) {
 					switch_coin (4, coin);
 				} else {
 					switch_coin (5, coin);
@@ -163,7 +163,7 @@ public class enemy_machine_orange : MonoBehaviour {
 	}
 	int attack_damage()
 	{
-		return _iArrDamage [_iCurrentState - 1];
+		return _iArrDamage [_iCurrentStage - 1];
 	}
 	public void setHitDamage(int value)
 	{

@@ -9,7 +9,7 @@ public class enemy_pingpong : MonoBehaviour {
 	public GameObject spawner;
 	
 	private int _iHp;
-	private int _iCurrentState;
+	private int _iCurrentStage;
 	private float _fUpdateHeath_X;
 	private float _fUpdateHeath_Y;
 	
@@ -36,8 +36,8 @@ public class enemy_pingpong : MonoBehaviour {
 	void Start () {
 		spawner= GameObject.Find ("Spawner");
 		heath = heath.GetComponent<tk2dSlicedSprite> ();
-		_iCurrentState 		=	ES2.Load<int>("current_stage");
-		_iHp 				=	_iArrHeath[_iCurrentState-1];
+		_iCurrentStage 		=	ES2.Load<int>("current_stage");
+		_iHp 				=	_iArrHeath[_iCurrentStage-1];
 		_fUpdateHeath_X 	=	heath.dimensions.x;
 		_fUpdateHeath_Y 	=	heath.dimensions.y;
 		

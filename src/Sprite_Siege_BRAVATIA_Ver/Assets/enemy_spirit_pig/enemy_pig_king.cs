@@ -46,7 +46,7 @@ public class enemy_pig_king : MonoBehaviour {
 										   40, 40, 40, 40, 40, 40, 40, 40, 40, 40 
 										   };
 	
-	private int _iCurrentState;
+	private int _iCurrentStage;
 	
 	private int _iHitDamage;
 	
@@ -78,9 +78,9 @@ public class enemy_pig_king : MonoBehaviour {
 		
 		animator_speed = animator.speed;
 		
-		_iCurrentState = ES2.Load<int>("current_stage");
+		_iCurrentStage = ES2.Load<int>("current_stage");
 		
-		_iHp = _iArrHeath[_iCurrentState-1];
+		_iHp = _iArrHeath[_iCurrentStage-1];
 		
 		heath = heath.GetComponent<tk2dSlicedSprite>();
 		
@@ -107,7 +107,7 @@ public class enemy_pig_king : MonoBehaviour {
 		{
 			isDie = false;
 			GameObject obj = Resources.Load<GameObject>("Coin");
-			obj.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentState-1]);
+			obj.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentStage-1]);
 			//Add coins.
 			Instantiate(obj, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
 			Instantiate(obj, new Vector3(transform.position.x + 0.15f, transform.position.y, transform.position.z),Quaternion.identity);
@@ -209,7 +209,7 @@ public class enemy_pig_king : MonoBehaviour {
 	}
 	
 	private int attack_damage() {
-		return _iArrDamage[_iCurrentState-1];
+		return _iArrDamage[_iCurrentStage-1];
 	}
 	
 	public void setHitDamage(int value){

@@ -20,7 +20,7 @@ public class enemy_small_bum : MonoBehaviour
 	private float animator_speed;
 	
     private int _iHp;
-	private int _iCurrentState;
+	private int _iCurrentStage;
 	private int _iHitDamage;
 	private int[] _iArrDamage = new int[] {2,2,3,3,4,4,5,5,6,6,7,7,8,8,9,9,10,10,11,11,12,12,13,13,14,14,15,15,16,16,17,17,18,18,19,19,20,20,21,21};
 	private int[] _iArrHeath = new int[] {12,13,14,15,16,17,18,19,20,21,22,23,24,25,26,27,28,29,30,31,32,33,34,35,36,37,38,39,40,41,42,43,44,45,46,47,48,49,50,51};
@@ -58,8 +58,8 @@ public class enemy_small_bum : MonoBehaviour
 		animator = GetComponent<Animator>();
 		animator_speed = animator.speed;
 
-		_iCurrentState = ES2.Load<int>("current_stage");
-		_iHp = _iArrHeath[_iCurrentState-1];
+		_iCurrentStage = ES2.Load<int>("current_stage");
+		_iHp = _iArrHeath[_iCurrentStage-1];
 	
 		heath = ((tk2dSlicedSprite)heath.GetComponent <tk2dSlicedSprite>());
 		_iUpdateHeath_X = heath.dimensions.x;
@@ -87,20 +87,20 @@ public class enemy_small_bum : MonoBehaviour
 			{	
 				GameObject coin_prefab = Resources.Load<GameObject>("Coin");
 				coin_prefab.GetComponent<Coin> ().setCoin (2);
-				if(_iCurrentState<=5)
+				if(_iCurrentStage<=5)
 				{
 					switch_coin(1, coin_prefab);
 				}
-				else if(_iCurrentState > 5 && _iCurrentState <= 10)
+				else if(_iCurrentStage > 5 && _iCurrentStage <= 10)
 				{
 					switch_coin(2, coin_prefab);
-				}else if(_iCurrentState > 10 && _iCurrentState <= 15)
+				}else if(_iCurrentStage > 10 && _iCurrentStage <= 15)
 				{
 					switch_coin(3, coin_prefab);
-				}else if(_iCurrentState > 15 && _iCurrentState <= 20)
+				}else if(_iCurrentStage > 15 && _iCurrentStage <= 20)
 				{
 					switch_coin(4, coin_prefab);
-				}else if(_iCurrentState > 20)
+				}else if(_iCurrentStage > 20)
 				{
 					switch_coin(5, coin_prefab);
 				}
@@ -229,7 +229,7 @@ public class enemy_small_bum : MonoBehaviour
 	
 	private int attack_damage()
 	{
-		return _iArrDamage[_iCurrentState-1];
+		return _iArrDamage[_iCurrentStage-1];
 	}
 	
 	public void setHitDamage(int value)

@@ -11,7 +11,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
     public GameObject hp;
     private bool _bLine;
     private int _iHp;
-    private int _iCurrentState;
+    private int _iCurrentStage;
     private int _iHitDamage;
     private float _iUpdateHeath_X;
     private float _iUpdateHeath_Y;
@@ -62,9 +62,9 @@ public class enemy_pig_machine_4 : MonoBehaviour
         animator = GetComponent<Animator>();
         animator_speed = animator.speed;
 
-        // Call value current state, heath
-        _iCurrentState = ES2.Load<int>("current_stage");
-        _iHp = _iArrHeath[_iCurrentState - 1];
+        // Call value current stage, heath
+        _iCurrentStage = ES2.Load<int>("current_stage");
+        _iHp = _iArrHeath[_iCurrentStage - 1];
         heath = heath.GetComponent<tk2dSlicedSprite>();
         _iUpdateHeath_X = heath.dimensions.x;
         _iUpdateHeath_Y = heath.dimensions.y;
@@ -95,19 +95,19 @@ public class enemy_pig_machine_4 : MonoBehaviour
                 {
                     GameObject coin = Resources.Load<GameObject>("Coin");
                     coin.GetComponent<Coin>().setCoin(2);
-                    if (_iCurrentState <= 5)
+                    if (_iCurrentStage <= 5)
                     {
                         switch_coin(1, coin);
                     }
-                    else if (_iCurrentState > 5 && _iCurrentState <= 10)
+                    else if (_iCurrentStage > 5 && _iCurrentStage <= 10)
                     {
                         switch_coin(2, coin);
                     }
-                    else if (_iCurrentState > 10 && _iCurrentState <= 15)
+                    else if (_iCurrentStage > 10 && _iCurrentStage <= 15)
                     {
                         switch_coin(3, coin);
                     }
-                    else if (_iCurrentState > 15 && _iCurrentState <= 20)
+                    else if (_iCurrentStage > 15 && _iCurrentStage <= 20)
                     {
                         switch_coin(4, coin);
                     }
@@ -221,7 +221,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
 
     int attack_damage()
     {
-        return _iArrDamage[_iCurrentState - 1];
+        return _iArrDamage[_iCurrentStage - 1];
     }
 
     public void setHitDamage(int value)

@@ -17,7 +17,7 @@ public class enemy_fly : MonoBehaviour
 	private int[] _iArrMoney = {8,9,10,11,12,13,14,15,16,17,18,19,20,21,22,23,24,25,26,27,28,29,30,31,32,33,34,35,36,37,38,39,40,41,42,43,44,45,46,47};
 	
 	private int _iHp;
-	private int _iCurrentState;
+	private int _iCurrentStage;
 	private int _iHitDamage;
 	private float _iUpdateHeath_X;
 	private float _iUpdateHeath_Y;
@@ -30,8 +30,8 @@ public class enemy_fly : MonoBehaviour
 	void Start () 
 	{
 		//hp
-		_iCurrentState = ES2.Load<int>("current_stage");
-		_iHp = _iArrHeath[_iCurrentState-1];
+		_iCurrentStage = ES2.Load<int>("current_stage");
+		_iHp = _iArrHeath[_iCurrentStage-1];
 		heath = heath.GetComponent<tk2dSlicedSprite>();
 		_iUpdateHeath_X = heath.dimensions.x;
 		_iUpdateHeath_Y = heath.dimensions.y;
@@ -70,16 +70,16 @@ public class enemy_fly : MonoBehaviour
 			{
 				GameObject _goCoins = Resources.Load("Coin") as GameObject;
 				_goCoins.GetComponent < Coin > ().setCoin(2);
-				if(_iCurrentState <= 5)
+				if(_iCurrentStage <= 5)
 				{
 					switch_coin(1,_goCoins);
-				}else if(_iCurrentState > 5 && _iCurrentState <= 10)
+				}else if(_iCurrentStage > 5 && _iCurrentStage <= 10)
 				{
 					switch_coin(2,_goCoins);
-				}else if(_iCurrentState > 10 && _iCurrentState <= 15)
+				}else if(_iCurrentStage > 10 && _iCurrentStage <= 15)
 				{
 					switch_coin(3,_goCoins);
-				}else if(_iCurrentState > 15 && _iCurrentState <= 20)
+				}else if(_iCurrentStage > 15 && _iCurrentStage <= 20)
 				{
 					switch_coin(4,_goCoins);
 				}else
@@ -167,7 +167,7 @@ public class enemy_fly : MonoBehaviour
 	
 	private int attack_damage()
 	{
-		return _iArrDamage[_iCurrentState -1];
+		return _iArrDamage[_iCurrentStage -1];
 	}
 	
 	public void setHitDamage(int value)
