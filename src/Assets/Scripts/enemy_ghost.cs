@@ -23,8 +23,8 @@ public class enemy_ghost : MonoBehaviour
     private int _iHp;
     private int _iCurrentStage;
     private int _iHitDamage;
-    private float _iUpdateHeath_X;
-    private float _iUpdateHeath_Y;
+    private float _fUpdateHeath_X;
+    private float _fUpdateHeath_Y;
 
     private bool isMove;
     private bool isDeath;
@@ -67,8 +67,8 @@ public class enemy_ghost : MonoBehaviour
         this._iCurrentStage = ES2.Load<int>("current_stage");
         this._iHp = this._iArrHeath[this._iCurrentStage - 1];
         this.heath = this.heath.GetComponent<tk2dSlicedSprite>();
-        this._iUpdateHeath_X = this.heath.dimensions.x;
-        this._iUpdateHeath_Y = this.heath.dimensions.y;
+        this._fUpdateHeath_X = this.heath.dimensions.x;
+        this._fUpdateHeath_Y = this.heath.dimensions.y;
         
     }
 
@@ -205,14 +205,14 @@ public class enemy_ghost : MonoBehaviour
         ((GameObject)game_object).transform.parent = this.gameObject.transform;
         ((hp)game_object.GetComponent<hp>())._fValueHp = value;
 
-        this._iUpdateHeath_X = this._iUpdateHeath_X - value * 90 / this._iHp;
-        if (this.heath.dimensions.x <= 0 || this._iUpdateHeath_X * this._iHp / 90 < 0.5f)
+        this._fUpdateHeath_X = this._fUpdateHeath_X - value * 90 / this._iHp;
+        if (this.heath.dimensions.x <= 0 || this._fUpdateHeath_X * this._iHp / 90 < 0.5f)
         {
-            this.heath.dimensions = new Vector2(0, this._iUpdateHeath_Y);
+            this.heath.dimensions = new Vector2(0, this._fUpdateHeath_Y);
         }
         else
         {
-            this.heath.dimensions = new Vector2(this._iUpdateHeath_X, this._iUpdateHeath_Y);
+            this.heath.dimensions = new Vector2(this._fUpdateHeath_X, this._fUpdateHeath_Y);
         }
     }
 

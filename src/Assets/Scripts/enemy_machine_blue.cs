@@ -17,8 +17,8 @@ public class enemy_machine_blue : MonoBehaviour
 	private int _iHp;
 	private int _iCurrentStage;
 	private int _iHitDamage;
-	private float _iUpdateHeath_X;
-	private float _iUpdateHeath_Y;
+	private float _fUpdateHeath_X;
+	private float _fUpdateHeath_Y;
 
 
 
@@ -66,8 +66,8 @@ public class enemy_machine_blue : MonoBehaviour
 		this._iCurrentStage = ES2.Load<int>("current_stage");
 		this._iHp = this._iArrHeath[this._iCurrentStage - 1];
 		this.heath = this.heath.GetComponent<tk2dSlicedSprite>();
-		this._iUpdateHeath_X = this.heath.dimensions.x;
-		this._iUpdateHeath_Y = this.heath.dimensions.y;
+		this._fUpdateHeath_X = this.heath.dimensions.x;
+		this._fUpdateHeath_Y = this.heath.dimensions.y;
 
 	}
 
@@ -212,17 +212,17 @@ public class enemy_machine_blue : MonoBehaviour
 		((GameObject)game_object).transform.parent = this.gameObject.transform;
 		((hp)game_object.GetComponent<hp>())._fValueHp = value;
 
-		this._iUpdateHeath_X = this._iUpdateHeath_X - value * 90 / this._iHp;
-		if (this.heath.dimensions.x <= 0 || this._iUpdateHeath_X * this._iHp / 90 < 0.5f)
+		this._fUpdateHeath_X = this._fUpdateHeath_X - value * 90 / this._iHp;
+		if (this.heath.dimensions.x <= 0 || this._fUpdateHeath_X * this._iHp / 90 < 0.5f)
 		{
 			this.heath_bar.SetActive(false);
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);
-			this.heath.dimensions = new Vector2(0, this._iUpdateHeath_Y);
+			this.heath.dimensions = new Vector2(0, this._fUpdateHeath_Y);
 		}
 		else
 		{
 			GameObject.Find("SoundManager").SendMessage("play_audio_hit", SendMessageOptions.DontRequireReceiver);
-			this.heath.dimensions = new Vector2(this._iUpdateHeath_X, this._iUpdateHeath_Y);
+			this.heath.dimensions = new Vector2(this._fUpdateHeath_X, this._fUpdateHeath_Y);
 		}
 	}
 

@@ -18,8 +18,8 @@ public class enemy_pig_blu : MonoBehaviour {
 	private int _iHp;
 	private int _iCurrentStage;
 	private int _iHitDamage;
-	private float _iUpdateHeath_X;
-	private float _iUpdateHeath_Y;
+	private float _fUpdateHeath_X;
+	private float _fUpdateHeath_Y;
 	private bool isMove = false;
 	private bool isDie = true;
 	private bool isDeath;
@@ -51,8 +51,8 @@ public class enemy_pig_blu : MonoBehaviour {
 		_iCurrentStage = ES2.Load<int> ("current_stage");
 		_iHp = _iArrHeath [_iCurrentStage - 1];
 		heath = heath.GetComponent<tk2dSlicedSprite> ();
-		_iUpdateHeath_X = heath.dimensions.x;
-		_iUpdateHeath_Y = heath.dimensions.y;
+		_fUpdateHeath_X = heath.dimensions.x;
+		_fUpdateHeath_Y = heath.dimensions.y;
 	}
 	void Update () {
 		if (!isDeath && !isMove) {
@@ -147,14 +147,14 @@ public class enemy_pig_blu : MonoBehaviour {
 		GameObject hp1 = (GameObject) Instantiate (hp, new Vector3 (this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
 		hp1.transform.parent = this.gameObject.transform;
 		hp1.GetComponent<hp> ()._fValueHp = value;
-		_iUpdateHeath_X -= value * 90 / _iHp;
-		if (heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f) {
+		_fUpdateHeath_X -= value * 90 / _iHp;
+		if (heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f) {
 			GameObject.Find ("SoundManager").SendMessage ("play_audio_pig_large_death", SendMessageOptions.DontRequireReceiver);
-			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
+			heath.dimensions = new Vector2(0, _fUpdateHeath_Y);
 		}
 		else {
 			GameObject.Find ("SoundManager").SendMessage ("play_audio_hit", SendMessageOptions.DontRequireReceiver);
-			heath.dimensions = new Vector2(_iUpdateHeath_X, _iUpdateHeath_Y);
+			heath.dimensions = new Vector2(_fUpdateHeath_X, _fUpdateHeath_Y);
 		}	
 	}
 	int attack_damage()

@@ -4,7 +4,7 @@ public class Item : MonoBehaviour {
 
     private int _iId;
     private int _iIndex;
-    private string _iSupport;
+    private string _strSupport;
 
     private int _iDamage;
     private int _iPrice;
@@ -24,8 +24,8 @@ public class Item : MonoBehaviour {
     
     public string Support
     {
-        get { return _iSupport; }
-        set { _iSupport = value; }
+        get { return _strSupport; }
+        set { _strSupport = value; }
     }
     
     public int Damage

@@ -54,9 +54,9 @@ public class enemy_pig_king_small : MonoBehaviour {
 	
 	private int _iHitDamage;
 	
-	private float _iUpdateHeath_X;
+	private float _fUpdateHeath_X;
 	
-	private float _iUpdateHeath_Y;
+	private float _fUpdateHeath_Y;
 	
 	public bool isMove;
 	
@@ -107,9 +107,9 @@ public class enemy_pig_king_small : MonoBehaviour {
 		
 		heath = heath.GetComponent<tk2dSlicedSprite>();
 		
-		_iUpdateHeath_X = heath.dimensions.x;
+		_fUpdateHeath_X = heath.dimensions.x;
 		
-		_iUpdateHeath_Y = heath.dimensions.y;
+		_fUpdateHeath_Y = heath.dimensions.y;
 	}
 	
 	void Update()
@@ -206,14 +206,14 @@ public class enemy_pig_king_small : MonoBehaviour {
 												 Quaternion.identity);
 		obj.transform.parent = gameObject.transform;
 		obj.GetComponent<hp>()._fValueHp = value;
-		_iUpdateHeath_X -=  value * 90 / _iHp;
-		if(heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
+		_fUpdateHeath_X -=  value * 90 / _iHp;
+		if(heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
 		{
-			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
+			heath.dimensions = new Vector2(0, _fUpdateHeath_Y);
 		}
 		else
 		{
-			heath.dimensions = new Vector2(_iUpdateHeath_X, _iUpdateHeath_Y);
+			heath.dimensions = new Vector2(_fUpdateHeath_X, _fUpdateHeath_Y);
 		}
 	}
 	

@@ -28,8 +28,8 @@ public class enemy_small_bum : MonoBehaviour
 	private int[] _iIceFreeze = new int[] {5,5,5,7,7,7};
 	private int[] _iFireStun = new int[] {1,1,1,2,2,2};
 	private int[] _iLightParalyze = new int[] {1,1,1,2,2,2};
-	private float _iUpdateHeath_X;
-	private float _iUpdateHeath_Y;
+	private float _fUpdateHeath_X;
+	private float _fUpdateHeath_Y;
 	
 	private bool _bIced = false;	
 	
@@ -62,8 +62,8 @@ public class enemy_small_bum : MonoBehaviour
 		_iHp = _iArrHeath[_iCurrentStage-1];
 	
 		heath = ((tk2dSlicedSprite)heath.GetComponent <tk2dSlicedSprite>());
-		_iUpdateHeath_X = heath.dimensions.x;
-		_iUpdateHeath_Y = heath.dimensions.y;
+		_fUpdateHeath_X = heath.dimensions.x;
+		_fUpdateHeath_Y = heath.dimensions.y;
 
 	}
 	
@@ -212,17 +212,17 @@ public class enemy_small_bum : MonoBehaviour
 		hp_prefab.transform.parent = gameObject.transform;
 		hp_prefab.GetComponent<hp>()._fValueHp = value;
 		
-		_iUpdateHeath_X -= value * 90 / _iHp;
+		_fUpdateHeath_X -= value * 90 / _iHp;
 		
-		if(heath.dimensions.x <=0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
+		if(heath.dimensions.x <=0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
 		{
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_small_death",SendMessageOptions.DontRequireReceiver);
-			heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
+			heath.dimensions = new Vector2(0, _fUpdateHeath_Y);
 		}
 		else
 		{
 			GameObject.Find("SoundManager").SendMessage("play_audio_hit",SendMessageOptions.DontRequireReceiver);
-			heath.dimensions = new Vector2(_iUpdateHeath_X, _iUpdateHeath_Y);
+			heath.dimensions = new Vector2(_fUpdateHeath_X, _fUpdateHeath_Y);
 		}
 	}
 	

@@ -13,8 +13,8 @@ public class enemy_pig_machine_3 : MonoBehaviour
     private int _iHp;
     private int _iCurrentStage;
     private int _iHitDamage;
-    private float _iUpdateHeath_X;
-    private float _iUpdateHeath_Y;
+    private float _fUpdateHeath_X;
+    private float _fUpdateHeath_Y;
     private float _x;
     private float _y;
     private bool isMove;
@@ -66,8 +66,8 @@ public class enemy_pig_machine_3 : MonoBehaviour
         _iCurrentStage = ES2.Load<int>("current_stage");
         _iHp = _iArrHeath[_iCurrentStage - 1];
         heath = heath.GetComponent<tk2dSlicedSprite>();
-        _iUpdateHeath_X = heath.dimensions.x;
-        _iUpdateHeath_Y = heath.dimensions.y;
+        _fUpdateHeath_X = heath.dimensions.x;
+        _fUpdateHeath_Y = heath.dimensions.y;
         _x = this.transform.position.x;
         _y = this.transform.position.y;
     }
@@ -205,16 +205,16 @@ public class enemy_pig_machine_3 : MonoBehaviour
         GameObject hp_gameobject = (GameObject)Instantiate(hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
         hp_gameobject.transform.parent = this.gameObject.transform;
         hp_gameobject.GetComponent<hp>()._fValueHp = value;
-        _iUpdateHeath_X -= (value * 90 / (float)_iHp);
-        if (heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
+        _fUpdateHeath_X -= (value * 90 / (float)_iHp);
+        if (heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
         {
             GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);
-            heath.dimensions = new Vector2(0, _iUpdateHeath_Y);
+            heath.dimensions = new Vector2(0, _fUpdateHeath_Y);
         }
         else
         {
             GameObject.Find("SoundManager").SendMessage("play_audio_hit", SendMessageOptions.DontRequireReceiver);
-            heath.dimensions = new Vector2(_iUpdateHeath_X, _iUpdateHeath_Y);
+            heath.dimensions = new Vector2(_fUpdateHeath_X, _fUpdateHeath_Y);
         }
 
     }

@@ -11,7 +11,7 @@ public class enemy_pig_brown : MonoBehaviour {
     public GameObject[] bodys;
 
 	private int _iHp,_iCurrentStage,_iHitDamage;
-	private float _iUpdateHeath_X, _iUpdateHeath_Y;
+	private float _fUpdateHeath_X, _fUpdateHeath_Y;
 	private bool isMove,isDeath,isDie = true;
     
 	private Animator animator;
@@ -61,8 +61,8 @@ public class enemy_pig_brown : MonoBehaviour {
         _iCurrentStage = ES2.Load<int>("current_stage");
         _iHp = _iArrHeath [_iCurrentStage-1];
         heath = heath.GetComponent<tk2dSlicedSprite> ();
-        _iUpdateHeath_X = heath.GetComponent<tk2dSlicedSprite>().dimensions.x;
-        _iUpdateHeath_Y = heath.GetComponent<tk2dSlicedSprite>().dimensions.y;
+        _fUpdateHeath_X = heath.GetComponent<tk2dSlicedSprite>().dimensions.x;
+        _fUpdateHeath_Y = heath.GetComponent<tk2dSlicedSprite>().dimensions.y;
 
 	}
 	
@@ -167,14 +167,14 @@ public class enemy_pig_brown : MonoBehaviour {
 		GameObject _effect = (GameObject)Instantiate (hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0 ), Quaternion.identity);
 		_effect.transform.parent = this.gameObject.transform;
 		_effect.GetComponent<hp>()._fValueHp = value;
-        _iUpdateHeath_X -= value*90/_iHp;
+        _fUpdateHeath_X -= value*90/_iHp;
 
-		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f){
+		if(heath.GetComponent<tk2dSlicedSprite>().dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f){
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death",SendMessageOptions.DontRequireReceiver);
-			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (0 , _iUpdateHeath_Y);
+			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (0 , _fUpdateHeath_Y);
 		}else{
 			GameObject.Find("SoundManager").SendMessage("play_audio_hit",SendMessageOptions.DontRequireReceiver);
-			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (_iUpdateHeath_X , _iUpdateHeath_Y);
+			heath.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2 (_fUpdateHeath_X , _fUpdateHeath_Y);
 		}
 	}
 

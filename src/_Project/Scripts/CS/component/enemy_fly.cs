@@ -19,8 +19,8 @@ public class enemy_fly : MonoBehaviour
 	private int _iHp;
 	private int _iCurrentStage;
 	private int _iHitDamage;
-	private float _iUpdateHeath_X;
-	private float _iUpdateHeath_Y;
+	private float _fUpdateHeath_X;
+	private float _fUpdateHeath_Y;
 	private float _x;
 	private float _y;
 	private bool isMove = false;
@@ -33,8 +33,8 @@ public class enemy_fly : MonoBehaviour
 		_iCurrentStage = ES2.Load<int>("current_stage");
 		_iHp = _iArrHeath[_iCurrentStage-1];
 		heath = heath.GetComponent<tk2dSlicedSprite>();
-		_iUpdateHeath_X = heath.dimensions.x;
-		_iUpdateHeath_Y = heath.dimensions.y;
+		_fUpdateHeath_X = heath.dimensions.x;
+		_fUpdateHeath_Y = heath.dimensions.y;
 		
 		// set position
 		_x = this.transform.position.x;
@@ -154,14 +154,14 @@ public class enemy_fly : MonoBehaviour
 
 		_goHP.transform.parent = this.gameObject.transform;
 		_goHP.GetComponent<hp>()._fValueHp = value;
-		_iUpdateHeath_X = _iUpdateHeath_X - (value*90f/_iHp);
-		if(heath.dimensions.x <= 0 || _iUpdateHeath_X * _iHp / 90 < 0.5f)
+		_fUpdateHeath_X = _fUpdateHeath_X - (value*90f/_iHp);
+		if(heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
 		{
 			GameObject.Find("SoundManager").SendMessage("play_audio_pig_jetback_explode",SendMessageOptions.DontRequireReceiver);
-			heath.dimensions = new Vector2(0,_iUpdateHeath_Y);
+			heath.dimensions = new Vector2(0,_fUpdateHeath_Y);
 		}else
 		{
-			heath.dimensions = new Vector2(_iUpdateHeath_X,_iUpdateHeath_Y);
+			heath.dimensions = new Vector2(_fUpdateHeath_X,_fUpdateHeath_Y);
 		}
 	}
 	
