@@ -40,21 +40,21 @@ public class enemy_ghost : MonoBehaviour
         {
             for (int i = 0; i < this.bodys.Length; i++)
             {
-                (this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy34";
+                this.bodys[i].GetComponent<SpriteRenderer>().sortingLayerName = "Enemy34";
             }
         }
         else if (this.transform.position.y == -2.5f)
         {
             for (int i = 0; i < this.bodys.Length; i++)
             {
-                (this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy21";
+                this.bodys[i].GetComponent<SpriteRenderer>().sortingLayerName = "Enemy21";
             }
         }
         else
         {
             for (int i = 0; i < this.bodys.Length; i++)
             {
-                (this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy8";
+                this.bodys[i].GetComponent<SpriteRenderer>().sortingLayerName = "Enemy8";
             }
         }
 
@@ -93,7 +93,7 @@ public class enemy_ghost : MonoBehaviour
             if (Random.Range(0, 2) == 0)
             {
                 GameObject gameObject = Resources.Load<GameObject>("Coin");
-                ((Coin)gameObject.GetComponent<Coin>()).setCoin(1);
+                gameObject.GetComponent<Coin>().setCoin(1);
                 if (_iCurrentStage <= 5)
                 {
 
@@ -202,8 +202,8 @@ public class enemy_ghost : MonoBehaviour
     public void updateHeathEnemy(float value)
     {
         GameObject game_object = (GameObject)Instantiate(this.hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
-        ((GameObject)game_object).transform.parent = this.gameObject.transform;
-        ((hp)game_object.GetComponent<hp>())._fValueHp = value;
+        game_object.transform.parent = this.gameObject.transform;
+        game_object.GetComponent<hp>()._fValueHp = value;
 
         this._fUpdateHeath_X = this._fUpdateHeath_X - value * 90 / this._iHp;
         if (this.heath.dimensions.x <= 0 || this._fUpdateHeath_X * this._iHp / 90 < 0.5f)

@@ -35,21 +35,21 @@ public class enemy_machine_blue : MonoBehaviour
 		{
 			for (int i = 0; i < this.bodys.Length; i++)
 			{
-				(this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy38";
+				this.bodys[i].GetComponent<SpriteRenderer>().sortingLayerName = "Enemy38";
 			}
 		}
 		else if (this.transform.position.y == -2.5f)
 		{
 			for (int i = 0; i < this.bodys.Length; i++)
 			{
-				(this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy25";
+				this.bodys[i].GetComponent<SpriteRenderer>().sortingLayerName = "Enemy25";
 			}
 		}
 		else
 		{
 			for (int i = 0; i < this.bodys.Length; i++)
 			{
-				(this.bodys[i].GetComponent<SpriteRenderer>()).sortingLayerName = "Enemy12";
+				this.bodys[i].GetComponent<SpriteRenderer>().sortingLayerName = "Enemy12";
 			}
 		}
 
@@ -94,7 +94,7 @@ public class enemy_machine_blue : MonoBehaviour
 			if (Random.Range(0, 2) == 0)
 			{
 				GameObject gameObject = Resources.Load<GameObject>("Coin");
-				((Coin)gameObject.GetComponent<Coin>()).setCoin(1);
+				gameObject.GetComponent<Coin>().setCoin(1);
 				if (_iCurrentStage <= 5)
 				{
 
@@ -201,16 +201,16 @@ public class enemy_machine_blue : MonoBehaviour
 	public void skill_machine_blue_active()
 	{
 		GameObject game_obj = Resources.Load<GameObject>("skill_machine_small_blue");
-		((skill_pig_blu)game_obj.GetComponent<skill_pig_blu>())._fDamage = this.attack_damage();
-		((skill_pig_blu)game_obj.GetComponent<skill_pig_blu>()).explode_clip_name = 2;
+		game_obj.GetComponent<skill_pig_blu>()._fDamage = this.attack_damage();
+		game_obj.GetComponent<skill_pig_blu>().explode_clip_name = 2;
 		Instantiate(game_obj, this.skill.transform.position, Quaternion.identity);
 	}
 
 	public void updateHeathEnemy(float value)
 	{
 		GameObject game_object = (GameObject)Instantiate(this.hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
-		((GameObject)game_object).transform.parent = this.gameObject.transform;
-		((hp)game_object.GetComponent<hp>())._fValueHp = value;
+		game_object.transform.parent = this.gameObject.transform;
+		game_object.GetComponent<hp>()._fValueHp = value;
 
 		this._fUpdateHeath_X = this._fUpdateHeath_X - value * 90 / this._iHp;
 		if (this.heath.dimensions.x <= 0 || this._fUpdateHeath_X * this._iHp / 90 < 0.5f)

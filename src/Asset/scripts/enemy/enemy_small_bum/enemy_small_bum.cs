@@ -61,7 +61,7 @@ public class enemy_small_bum : MonoBehaviour
 		_iCurrentStage = ES2.Load<int>("current_stage");
 		_iHp = _iArrHeath[_iCurrentStage-1];
 	
-		heath = ((tk2dSlicedSprite)heath.GetComponent <tk2dSlicedSprite>());
+		heath = heath.GetComponent <tk2dSlicedSprite>();
 		_fUpdateHeath_X = heath.dimensions.x;
 		_fUpdateHeath_Y = heath.dimensions.y;
 

@@ -205,7 +205,7 @@ public class enemy_pig_machine_3 : MonoBehaviour
         GameObject hp_gameobject = (GameObject)Instantiate(hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
         hp_gameobject.transform.parent = this.gameObject.transform;
         hp_gameobject.GetComponent<hp>()._fValueHp = value;
-        _fUpdateHeath_X -= (value * 90 / (float)_iHp);
+        _fUpdateHeath_X -= value * 90 / _iHp;
         if (heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
         {
             GameObject.Find("SoundManager").SendMessage("play_audio_pig_medium_death", SendMessageOptions.DontRequireReceiver);
