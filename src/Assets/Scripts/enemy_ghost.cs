@@ -92,28 +92,28 @@ public class enemy_ghost : MonoBehaviour
 
             if (Random.Range(0, 2) == 0)
             {
-                GameObject gameObject = Resources.Load<GameObject>("Coin");
-                gameObject.GetComponent<Coin>().setCoin(1);
+                GameObject coin = Resources.Load<GameObject>("Coin");
+                coin.GetComponent<Coin>().setCoin(1);
                 if (_iCurrentStage <= 5)
                 {
 
-                    switch_coin(1, gameObject);
+                    switch_coin(1, coin);
                 }
                 else if (_iCurrentStage > 5 && _iCurrentStage <= 10)
                 {
-                    switch_coin(2, gameObject);
+                    switch_coin(2, coin);
                 }
                 else if (_iCurrentStage > 10 && _iCurrentStage <= 15)
                 {
-                    switch_coin(3, gameObject);
+                    switch_coin(3, coin);
                 }
                 else if (_iCurrentStage > 15 && _iCurrentStage <= 20)
                 {
-                    switch_coin(4, gameObject);
+                    switch_coin(4, coin);
                 }
                 else if (_iCurrentStage > 20)
                 {
-                    switch_coin(5, gameObject);
+                    switch_coin(5, coin);
                 }
             }
             destroy();
@@ -201,9 +201,9 @@ public class enemy_ghost : MonoBehaviour
 
     public void updateHeathEnemy(float value)
     {
-        GameObject game_object = (GameObject)Instantiate(this.hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
-        game_object.transform.parent = this.gameObject.transform;
-        game_object.GetComponent<hp>()._fValueHp = value;
+        GameObject _hp = (GameObject)Instantiate(this.hp, new Vector3(this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
+        _hp.transform.parent = this.gameObject.transform;
+        _hp.GetComponent<hp>()._fValueHp = value;
 
         this._fUpdateHeath_X = this._fUpdateHeath_X - value * 90 / this._iHp;
         if (this.heath.dimensions.x <= 0 || this._fUpdateHeath_X * this._iHp / 90 < 0.5f)

@@ -147,9 +147,9 @@ public class enemy_machine_orange : MonoBehaviour {
 	}
 	public void updateHeathEnemy(float value) 
 	{
-		GameObject hp1 = (GameObject) Instantiate (hp, new Vector3 (this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
-		hp1.transform.parent = this.gameObject.transform;
-		hp1.GetComponent<hp> ()._fValueHp = value;
+		GameObject _hp = (GameObject) Instantiate (hp, new Vector3 (this.transform.position.x - 0.2f, this.transform.position.y + 0.8f, 0), Quaternion.identity);
+		_hp.transform.parent = this.gameObject.transform;
+		_hp.GetComponent<hp> ()._fValueHp = value;
 		_fUpdateHeath_X -= value * 90 / _iHp;
 		if (heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f) {
 			heath_bar.SetActive (false);

@@ -106,14 +106,14 @@ public class enemy_pig_king : MonoBehaviour {
 		if(heath.dimensions.x <= 0 && isDie)
 		{
 			isDie = false;
-			GameObject obj = Resources.Load<GameObject>("Coin");
-			obj.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentStage-1]);
+			GameObject coin = Resources.Load<GameObject>("Coin");
+			coin.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentStage-1]);
 			//Add coins.
-			Instantiate(obj, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x + 0.15f, transform.position.y, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x+0.15f, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x+ 0.075f, transform.position.y- 0.075f, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x + 0.15f, transform.position.y, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x+0.15f, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x+ 0.075f, transform.position.y- 0.075f, transform.position.z),Quaternion.identity);
 			destroy();
 		}
 	}
@@ -162,15 +162,15 @@ public class enemy_pig_king : MonoBehaviour {
 		switch(id)
 		{
 			case 1:
-			GameObject obj = Resources.Load<GameObject>("skill_pig_king_large");
-            obj.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
-			obj.GetComponent<skill_pig_blu>().explode_clip_name = 1;
-			Instantiate(obj, skill.transform.position,Quaternion.identity);
+			GameObject skill_pig_king_large = Resources.Load<GameObject>("skill_pig_king_large");
+            skill_pig_king_large.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
+			skill_pig_king_large.GetComponent<skill_pig_blu>().explode_clip_name = 1;
+			Instantiate(skill_pig_king_large, skill.transform.position,Quaternion.identity);
 			break;
 			case 2:
-			GameObject obj2 = Resources.Load<GameObject>("skill_pig_king_large2");
-			obj2.GetComponent<skill_pig_king2>()._fDamage = attack_damage();
-			Instantiate(obj2, skill.transform.position,Quaternion.identity);
+			GameObject skill_pig_king_large2 = Resources.Load<GameObject>("skill_pig_king_large2");
+			skill_pig_king_large2.GetComponent<skill_pig_king2>()._fDamage = attack_damage();
+			Instantiate(skill_pig_king_large2, skill.transform.position,Quaternion.identity);
 			break;
 			default:
 			break;
@@ -192,11 +192,11 @@ public class enemy_pig_king : MonoBehaviour {
 	
 	public void updateHeathEnemy(float value)
 	{
-		GameObject obj = (GameObject)Instantiate(hp, 
+		GameObject _hp = (GameObject)Instantiate(hp, 
 												 new Vector3(transform.position.x-0.2f, transform.position.y + 0.8f,0), 
 												 Quaternion.identity);
-		obj.transform.parent = gameObject.transform;
-		obj.GetComponent<hp>()._fValueHp = value;
+		_hp.transform.parent = gameObject.transform;
+		_hp.GetComponent<hp>()._fValueHp = value;
 		_fUpdateHeath_X -=  value * 90 / _iHp;
 		if(heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
 		{

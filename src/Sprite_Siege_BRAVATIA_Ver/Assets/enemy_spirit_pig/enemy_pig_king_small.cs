@@ -129,14 +129,14 @@ public class enemy_pig_king_small : MonoBehaviour {
 		if(heath.dimensions.x <= 0 && isDie)
 		{
 			isDie = false;
-			GameObject obj = Resources.Load<GameObject>("Coin");
-			obj.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentStage-1]);
+			GameObject coin = Resources.Load<GameObject>("Coin");
+			coin.GetComponent<Coin>().setCoin(_iArrMoney[_iCurrentStage-1]);
 			//Add coins.
-			Instantiate(obj, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x + 0.15f, transform.position.y, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x+0.15f, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
-			Instantiate(obj, new Vector3(transform.position.x+ 0.075f, transform.position.y- 0.075f, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x + 0.15f, transform.position.y, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x+0.15f, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x, transform.position.y- 0.15f, transform.position.z),Quaternion.identity);
+			Instantiate(coin, new Vector3(transform.position.x+ 0.075f, transform.position.y- 0.075f, transform.position.z),Quaternion.identity);
 			destroy();
 		}
 	}
@@ -180,10 +180,10 @@ public class enemy_pig_king_small : MonoBehaviour {
 	
 	public void skill_pig_king_active()
 	{
-		GameObject obj = Resources.Load<GameObject>("skill_pig_king_small");
-		obj.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
-		obj.GetComponent<skill_pig_blu>().explode_clip_name = 1;
-		Instantiate(obj, skill.transform.position,Quaternion.identity);
+		GameObject skill_pig_king_small = Resources.Load<GameObject>("skill_pig_king_small");
+		skill_pig_king_small.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
+		skill_pig_king_small.GetComponent<skill_pig_blu>().explode_clip_name = 1;
+		Instantiate(skill_pig_king_small, skill.transform.position,Quaternion.identity);
 	}
 	
 
@@ -201,11 +201,11 @@ public class enemy_pig_king_small : MonoBehaviour {
 	
 	public void updateHeathEnemy(float value)
 	{
-		GameObject obj = (GameObject)Instantiate(hp, 
+		GameObject _hp = (GameObject)Instantiate(hp, 
 												 new Vector3(transform.position.x-0.2f, transform.position.y + 0.8f,0), 
 												 Quaternion.identity);
-		obj.transform.parent = gameObject.transform;
-		obj.GetComponent<hp>()._fValueHp = value;
+		_hp.transform.parent = gameObject.transform;
+		_hp.GetComponent<hp>()._fValueHp = value;
 		_fUpdateHeath_X -=  value * 90 / _iHp;
 		if(heath.dimensions.x <= 0 || _fUpdateHeath_X * _iHp / 90 < 0.5f)
 		{

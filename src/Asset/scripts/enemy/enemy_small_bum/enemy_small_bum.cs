@@ -208,9 +208,9 @@ public class enemy_small_bum : MonoBehaviour
 	
 	public void updateHeathEnemy(float value)
 	{
-		GameObject hp_prefab = (GameObject) Instantiate(this.hp, new Vector3(transform.position.x - 0.2f, transform.position.y + 0.8f, 0), Quaternion.identity);
-		hp_prefab.transform.parent = gameObject.transform;
-		hp_prefab.GetComponent<hp>()._fValueHp = value;
+		GameObject _hp = (GameObject) Instantiate(this.hp, new Vector3(transform.position.x - 0.2f, transform.position.y + 0.8f, 0), Quaternion.identity);
+		_hp.transform.parent = gameObject.transform;
+		_hp.GetComponent<hp>()._fValueHp = value;
 		
 		_fUpdateHeath_X -= value * 90 / _iHp;
 		

@@ -194,10 +194,10 @@ public class enemy_pig_machine_3 : MonoBehaviour
 
     public void skill_machine_3_active()
     {
-        GameObject slide = Resources.Load<GameObject>("skill_machine_small_orange");
-        slide.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
-        slide.GetComponent<skill_pig_blu>().explode_clip_name = 3;
-        Instantiate(slide, skill.transform.position, Quaternion.identity);
+        GameObject skill_machine_small_orange = Resources.Load<GameObject>("skill_machine_small_orange");
+        skill_machine_small_orange.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
+        skill_machine_small_orange.GetComponent<skill_pig_blu>().explode_clip_name = 3;
+        Instantiate(skill_machine_small_orange, skill.transform.position, Quaternion.identity);
     }
 
     public void updateHeathEnemy(float value)

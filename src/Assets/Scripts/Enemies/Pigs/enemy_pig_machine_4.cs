@@ -194,10 +194,10 @@ public class enemy_pig_machine_4 : MonoBehaviour
 
     public void skill_machine_4_active()
     {
-        GameObject slide = Resources.Load<GameObject>("skill_machine_small_blue");
-        slide.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
-        slide.GetComponent<skill_pig_blu>().explode_clip_name = 2;
-        Instantiate(slide, skill.transform.position, Quaternion.identity);
+        GameObject skill_machine_small_blue = Resources.Load<GameObject>("skill_machine_small_blue");
+        skill_machine_small_blue.GetComponent<skill_pig_blu>()._fDamage = attack_damage();
+        skill_machine_small_blue.GetComponent<skill_pig_blu>().explode_clip_name = 2;
+        Instantiate(skill_machine_small_blue, skill.transform.position, Quaternion.identity);
     }
 
     public void updateHeathEnemy(float value)
