@@ -436,7 +436,7 @@ public class ShopController : MonoBehaviour {
 		button_ice_upgrade.OnClick+= click_ice_upgrade;	
 		button_fire_upgrade.OnClick+= click_fire_upgrade;	
 		button_light_upgrade.OnClick+= click_light_upgrade;	
-		button_tower_upgrade.OnClick+= cick_tower_upgrade;	
+		button_tower_upgrade.OnClick+= click_tower_upgrade;	
 		_tk2dAxes[0].OnClick += click_axe_0;
 		_tk2dAxes[1].OnClick += click_axe_1;
 		_tk2dAxes[2].OnClick += click_axe_2;
@@ -470,7 +470,7 @@ public class ShopController : MonoBehaviour {
 		button_ice_upgrade.OnClick-= click_ice_upgrade;	
 		button_fire_upgrade.OnClick-= click_fire_upgrade;	
 		button_light_upgrade.OnClick-= click_light_upgrade;	
-		button_tower_upgrade.OnClick-= cick_tower_upgrade;	
+		button_tower_upgrade.OnClick-= click_tower_upgrade;	
 		_tk2dAxes[0].OnClick -= click_axe_0;
 		_tk2dAxes[1].OnClick -= click_axe_1;
 		_tk2dAxes[2].OnClick -= click_axe_2;
@@ -724,7 +724,7 @@ public class ShopController : MonoBehaviour {
 			SendMessage("update_jewel");
 		}
 	}
-	void cick_tower_upgrade(){
+	void click_tower_upgrade(){
 		SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Shop", "Click", "Tower Upgrade Button");
 		update_jewel();
 		int i = ES2.Load<int>("tower_level");

@@ -12,7 +12,7 @@ public class enemy_machine_blue : MonoBehaviour
 	public GameObject hp;
 	public GameObject[] bodys;
 
-	private string currentAniamtion = string.Empty;
+	private string currentAnimation = string.Empty;
 
 	private int _iHp;
 	private int _iCurrentStage;
@@ -123,12 +123,12 @@ public class enemy_machine_blue : MonoBehaviour
 
 	private void SetAnimation(string name, bool para)
 	{
-		if (name == currentAniamtion)
+		if (name == currentAnimation)
 		{
 			return;
 		}
 		animator.SetBool(name, para);
-		currentAniamtion = name;
+		currentAnimation = name;
 	}
 
 

@@ -23,7 +23,7 @@ public class enemy_machine_orange : MonoBehaviour {
 	private bool isDeath;
 	private Animator animator;
 	private float animator_speed;
-	string currentAniamtion = string.Empty;
+	string currentAnimation = string.Empty;
 
 	public GameObject[] bodys;
 	// Use this for initialization
@@ -84,13 +84,13 @@ public class enemy_machine_orange : MonoBehaviour {
 
 	private void SetAnimation(string name, bool para)
 	{
-		if (name == currentAniamtion)
+		if (name == currentAnimation)
 		{
 			return;
 		}
 
 		animator.SetBool(name, para);
-		currentAniamtion = name;
+		currentAnimation = name;
 	}
 
 	void switch_coin(int number, GameObject gameobject) {

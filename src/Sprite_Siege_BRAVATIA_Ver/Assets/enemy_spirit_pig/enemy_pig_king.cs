@@ -178,7 +178,7 @@ public class enemy_pig_king : MonoBehaviour {
 	}
 	
 
-	//hit_and_tun.
+	//hit_and_run.
 	private void hit_and_run(){
 		isMove = true;
 		isDeath = false;

@@ -187,7 +187,7 @@ public class enemy_pig_king_small : MonoBehaviour {
 	}
 	
 
-	//hit_and_tun.
+	//hit_and_run.
 	private void hit_and_run(){
 		isMove = true;
 		isDeath = false;
