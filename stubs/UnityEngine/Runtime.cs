@@ -70,7 +70,6 @@ namespace UnityEngine
 	{
 		internal string level;
 		public bool isDone { get { return Engine.loadedLevel == level && !Application.pending; } }
-		public float progress { get { return isDone ? 1 : 0.9f; } }
 	}
 
 	public static class Application

@@ -121,7 +121,6 @@ public class MenuController : MonoBehaviour {
         AsyncOperation operation = Application.LoadLevelAsync(levelName);
         while (!operation.isDone)
         {
-            int iProgress = (int)(operation.progress * 100);
             progress.text = "Loading...";
             progress.Commit();
             yield return operation.isDone;

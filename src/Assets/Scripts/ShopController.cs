@@ -528,8 +528,7 @@ public class ShopController : MonoBehaviour {
 		tabs[1].SetActive(false);
 		tabs[2].SetActive(false);
 		tabs[3].SetActive(true);
-		GameObject d = GameObject.Find("Admob_Ads");
-		d.SendMessage("show_interstitial",SendMessageOptions.DontRequireReceiver);
+		GameObject.Find("Admob_Ads").SendMessage("show_interstitial",SendMessageOptions.DontRequireReceiver);
 	}
 	void click_button_next(){
 		SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Shop", "Click", "Next Button");
@@ -544,7 +543,6 @@ public class ShopController : MonoBehaviour {
 		loading.SetActive(true);
 		AsyncOperation operation = Application.LoadLevelAsync(levelName);
 		while(!operation.isDone){
-			int iProgress = (int)(operation.progress * 100);
 			progress.text = "Loading...";
 			progress.Commit();
 			yield return operation.isDone;
