@@ -1,4 +1,4 @@
-// Jobs 7 to 12: the game itself, from the shop's Next to the finish panel, through the start's GamePlay scene.
+// The game itself, from the shop's Next to the finish panel, through the start's GamePlay scene.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 1 and 2: the menu and the stage map, through the start's scenes.
+// The menu and the stage map, through the start's scenes.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The rules that the build issue wrote: the tower's health, the stage's end and the spawner.
+// The rules of the tower's health, the stage's end and the spawner.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

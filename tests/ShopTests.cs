@@ -1,4 +1,4 @@
-// Jobs 3 to 6: the shop's equipment, skills and tower, tabs and pay store, through the start's scenes.
+// The shop's equipment, skills and tower, tabs and pay store, through the start's scenes.
 using UnityEngine;
 using Xunit;
 
