@@ -156,6 +156,26 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void AStunEndingDuringAFreezeLeavesTheEnemyFrozen()
+	{
+		foreach (string name in new[] { "enemy_pig_brown", "enemy_machine_blue" })
+		{
+			ES2.Save(0, "ice_level_skill");
+			ES2.Save(0, "fire_level_skill");
+			Stage(5, 5);
+			Run("wait 12");
+			GameObject enemy = Send(name, 5);
+			Run("drag Button_Skill_Fire 4.5 0", "wait 0.7");
+			Run("drag Button_Skill_Ice " + enemy.transform.position.x + " 0");
+			if (name == "enemy_machine_blue") Run("tap " + enemy.transform.position.x + " -2.5");
+			Run("wait 0.8");
+			Vector3 held = enemy.transform.position;
+			Run("wait 1.8");
+			Assert.True(held.Equals(enemy.transform.position), name + " stays frozen");
+		}
+	}
+
+	[Fact]
 	public void ClearingEveryEnemyWinsCountsUpSavesAndUnlocksTheNextStage()
 	{
 		Stage(5, 5);

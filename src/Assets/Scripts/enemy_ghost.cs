@@ -33,6 +33,7 @@ public class enemy_ghost : MonoBehaviour
     private Animator animator;
     private float animator_speed;
     private bool _bIced;
+    private int _iHitEffects;
 
     private void Awake()
     {
@@ -240,6 +241,7 @@ public class enemy_ghost : MonoBehaviour
 
 	IEnumerator hit_damage_axe(float time)
 	{
+		this._iHitEffects++;
 		this.isDeath = true;
 		this.animator.speed = 0;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -247,6 +249,7 @@ public class enemy_ghost : MonoBehaviour
 			this.bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
 		}
 		yield return new WaitForSeconds(time);
+		if (--this._iHitEffects > 0) yield break;
 		this.isDeath = false;
 		this.animator.speed = this.animator_speed;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -257,6 +260,7 @@ public class enemy_ghost : MonoBehaviour
 
     IEnumerator hit_damage_ice(float time) //cyan
     {
+        this._iHitEffects++;
         this.isDeath = true;
         this._bIced = true;
         this.animator.speed = 0;
@@ -265,6 +269,7 @@ public class enemy_ghost : MonoBehaviour
             this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0, 255, 255, 255);
         }
         yield return new WaitForSeconds(time);
+        if (--this._iHitEffects > 0) yield break;
         this.isDeath = false;
         this._bIced = false;
         this.animator.speed = this.animator_speed;
@@ -276,6 +281,7 @@ public class enemy_ghost : MonoBehaviour
 
     IEnumerator hit_damage_fire(float time)  //color OrangeRed
     {
+        this._iHitEffects++;
         this.isDeath = true;
         this.animator.speed = 0;
         for (int i = 0; i < this.bodys.Length; i++)
@@ -283,6 +289,7 @@ public class enemy_ghost : MonoBehaviour
             this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 69, 0, 255);
         }
         yield return new WaitForSeconds(time);
+        if (--this._iHitEffects > 0) yield break;
         this.isDeath = false;
         this.animator.speed = this.animator_speed;
         for (int i = 0; i < this.bodys.Length; i++)
@@ -293,6 +300,7 @@ public class enemy_ghost : MonoBehaviour
 
     IEnumerator hit_damage_light(float time)
     {
+        this._iHitEffects++;
         this.isDeath = true;
         this.animator.speed = 0;
         for (int i = 0; i < this.bodys.Length; i++)
@@ -300,6 +308,7 @@ public class enemy_ghost : MonoBehaviour
             this.bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
         }
         yield return new WaitForSeconds(time);
+        if (--this._iHitEffects > 0) yield break;
         this.isDeath = false;
         this.animator.speed = this.animator_speed;
         for (int i = 0; i < this.bodys.Length; i++)

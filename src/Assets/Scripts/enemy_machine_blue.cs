@@ -24,6 +24,7 @@ public class enemy_machine_blue : MonoBehaviour
 
 	private bool isMove;
 	private bool isDeath;
+	private int _iHitEffects;
 	private bool isDie = true;
 
 	private Animator animator;
@@ -250,6 +251,7 @@ public class enemy_machine_blue : MonoBehaviour
 
 	IEnumerator hit_damage_axe(float time)
 	{
+		this._iHitEffects++;
 		this.isDeath = true;
 		this.animator.speed = 0;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -257,6 +259,7 @@ public class enemy_machine_blue : MonoBehaviour
 			this.bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
 		}
 		yield return new WaitForSeconds(time);
+		if (--this._iHitEffects > 0) yield break;
 		this.isDeath = false;
 		this.animator.speed = this.animator_speed;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -267,6 +270,7 @@ public class enemy_machine_blue : MonoBehaviour
 
 	IEnumerator hit_damage_ice(float time) //cyan
 	{
+		this._iHitEffects++;
 		this.isDeath = true;
 		this.animator.speed = 0;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -274,6 +278,7 @@ public class enemy_machine_blue : MonoBehaviour
 			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0, 255, 255, 255);
 		}
 		yield return new WaitForSeconds(time);
+		if (--this._iHitEffects > 0) yield break;
 		this.isDeath = false;
 		this.animator.speed = this.animator_speed;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -284,6 +289,7 @@ public class enemy_machine_blue : MonoBehaviour
 
 	IEnumerator hit_damage_fire(float time)  //color OrangeRed
 	{
+		this._iHitEffects++;
 		this.isDeath = true;
 		this.animator.speed = 0;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -291,6 +297,7 @@ public class enemy_machine_blue : MonoBehaviour
 			this.bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 69, 0, 255);
 		}
 		yield return new WaitForSeconds(time);
+		if (--this._iHitEffects > 0) yield break;
 		this.isDeath = false;
 		this.animator.speed = this.animator_speed;
 		for (int i = 0; i < this.bodys.Length; i++)
@@ -301,12 +308,14 @@ public class enemy_machine_blue : MonoBehaviour
 
 	IEnumerator hit_damage_light(float time)
 	{
+		this._iHitEffects++;
 		this.isDeath = true;
 		for (int i = 0; i < this.bodys.Length; i++)
 		{
 			this.bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
 		}
 		yield return new WaitForSeconds(time);
+		if (--this._iHitEffects > 0) yield break;
 		this.isDeath = false;
 		this.animator.speed = this.animator_speed;
 		for (int i = 0; i < this.bodys.Length; i++)

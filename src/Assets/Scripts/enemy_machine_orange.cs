@@ -21,6 +21,7 @@ public class enemy_machine_orange : MonoBehaviour {
 	private bool isMove = false;
 	private bool isDie = true;
 	private bool isDeath;
+	private int _iHitEffects;
 	private Animator animator;
 	private float animator_speed;
 	string currentAnimation = string.Empty;
@@ -179,12 +180,14 @@ public class enemy_machine_orange : MonoBehaviour {
 		isDeath = false;
 	}
 	IEnumerator hit_damage_axe(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0f;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.red;
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {
@@ -192,12 +195,14 @@ public class enemy_machine_orange : MonoBehaviour {
 		}
 	}
 	IEnumerator hit_damage_ice(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0f;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = new Color32(0, 255, 255, 255);
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {
@@ -205,12 +210,14 @@ public class enemy_machine_orange : MonoBehaviour {
 		}
 	}
 	IEnumerator hit_damage_fire(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0f;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = new Color32(255, 69, 0, 255);
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {
@@ -218,11 +225,13 @@ public class enemy_machine_orange : MonoBehaviour {
 		}
 	}
 	IEnumerator hit_damage_light(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.yellow;
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {

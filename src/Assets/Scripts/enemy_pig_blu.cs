@@ -111,6 +111,7 @@ public class enemy_pig_blu : MonoBehaviour {
 	}
 
 	bool _bIced = false;
+	int _iHitEffects;
 	void OnTriggerEnter2D(Collider2D coll) 
 	{
 		if (coll.gameObject.tag == "Battle") {
@@ -175,12 +176,14 @@ public class enemy_pig_blu : MonoBehaviour {
 		isDeath = false;
 	}
 	IEnumerator hit_damage_axe(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0f;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.red;
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {
@@ -188,6 +191,7 @@ public class enemy_pig_blu : MonoBehaviour {
 		}
 	}
 	IEnumerator hit_damage_ice(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		_bIced = true;
 		animator.speed = 0f;
@@ -195,6 +199,7 @@ public class enemy_pig_blu : MonoBehaviour {
 			bodys [i].GetComponent<SpriteRenderer> ().color = new Color32(0, 255, 255, 255);
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		_bIced = false;
 		animator.speed = animator_speed;
@@ -203,12 +208,14 @@ public class enemy_pig_blu : MonoBehaviour {
 		}
 	}
 	IEnumerator hit_damage_fire(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0f;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = new Color32(255, 69, 0, 255);
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {
@@ -216,11 +223,13 @@ public class enemy_pig_blu : MonoBehaviour {
 		}
 	}
 	IEnumerator hit_damage_light(float time) {
+		_iHitEffects++;
 		isDeath = true;
 		for (int i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.yellow;
 		}
 		yield return new WaitForSeconds (time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (int i = 0; i < bodys.Length; i++) {

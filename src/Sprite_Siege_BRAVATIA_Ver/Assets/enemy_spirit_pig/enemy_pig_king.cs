@@ -70,6 +70,7 @@ public class enemy_pig_king : MonoBehaviour {
 	private int[] _iLightParalyze = {1,1,1,2,2,2};
 	
 	private bool _bIced;
+	private int _iHitEffects;
 	
 	void Start()
 	{
@@ -228,12 +229,14 @@ public class enemy_pig_king : MonoBehaviour {
 	}
 	
 	IEnumerator hit_damage_axe(float time){
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for(int i =0; i < bodys.Length; i++)
@@ -241,12 +244,14 @@ public class enemy_pig_king : MonoBehaviour {
 	}
 	
 	IEnumerator hit_damage_ice(float time){
+		_iHitEffects++;
 		isDeath = true;
 		_bIced = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0,255,255,255);
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		_bIced = false;
 		animator.speed = animator_speed;
@@ -256,11 +261,13 @@ public class enemy_pig_king : MonoBehaviour {
 	
 	IEnumerator hit_damage_fire(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,69,0,255);
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for(int i =0; i < bodys.Length; i++)
@@ -269,11 +276,13 @@ public class enemy_pig_king : MonoBehaviour {
 	
 	IEnumerator hit_damage_light(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for(int i =0; i < bodys.Length; i++)

@@ -74,6 +74,7 @@ public class enemy_pig_king_small : MonoBehaviour {
 	private int[] _iLightParalyze = {1,1,1,2,2,2};
 	
 	private bool _bIced;
+	private int _iHitEffects;
 	
 	//Awake.
 	void Awake()
@@ -237,11 +238,13 @@ public class enemy_pig_king_small : MonoBehaviour {
 	}
 	
 	IEnumerator hit_damage_axe(float time){
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for(int i =0; i < bodys.Length; i++)
@@ -249,12 +252,14 @@ public class enemy_pig_king_small : MonoBehaviour {
 	}
 	
 	IEnumerator hit_damage_ice(float time){
+		_iHitEffects++;
 		isDeath = true;
 		_bIced = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0,255,255,255);
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		_bIced = false;
 		animator.speed = animator_speed;
@@ -264,11 +269,13 @@ public class enemy_pig_king_small : MonoBehaviour {
 	
 	IEnumerator hit_damage_fire(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,69,0,255);
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for(int i =0; i < bodys.Length; i++)
@@ -277,11 +284,13 @@ public class enemy_pig_king_small : MonoBehaviour {
 	
 	IEnumerator hit_damage_light(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for(int i =0; i < bodys.Length; i++)
 			bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for(int i =0; i < bodys.Length; i++)

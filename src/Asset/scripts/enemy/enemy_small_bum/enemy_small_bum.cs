@@ -32,6 +32,7 @@ public class enemy_small_bum : MonoBehaviour
 	private float _fUpdateHeath_Y;
 	
 	private bool _bIced = false;	
+	private int _iHitEffects;
 	
 	void Awake()
 	{
@@ -244,6 +245,7 @@ public class enemy_small_bum : MonoBehaviour
 	
 	private IEnumerator hit_damage_axe(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 	
@@ -251,6 +253,7 @@ public class enemy_small_bum : MonoBehaviour
 		bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
 		
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		
 		isDeath = false;
 		animator.speed = animator_speed;
@@ -262,6 +265,7 @@ public class enemy_small_bum : MonoBehaviour
 	
 	private IEnumerator hit_damage_ice(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		_bIced = true;
 		animator.speed = 0;
@@ -270,6 +274,7 @@ public class enemy_small_bum : MonoBehaviour
 		bodys[i].GetComponent<SpriteRenderer>().color = new Color32 (0, 255, 255, 255);
 		
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		
 		isDeath = false;
 		_bIced = false;
@@ -281,6 +286,7 @@ public class enemy_small_bum : MonoBehaviour
 	
 	private IEnumerator hit_damage_fire(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		
@@ -289,6 +295,7 @@ public class enemy_small_bum : MonoBehaviour
 		
 		
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		
 		isDeath = false;
 		animator.speed = animator_speed;
@@ -299,12 +306,14 @@ public class enemy_small_bum : MonoBehaviour
 	
 	private IEnumerator hit_damage_light(float time)
 	{
+		_iHitEffects++;
 		isDeath = true;				
 		
 		for(int i = 0; i < bodys.Length; i ++)
 		bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow; 
 		
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		
 		isDeath = false;		
 		animator.speed = animator_speed;

@@ -23,6 +23,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
     Animator animator;
     float animator_speed;
     bool _bIced = false;
+    int _iHitEffects;
     bool isDie = true;
 
     int[] _iArrDamage = { 7, 7, 8, 8, 9, 9, 10, 10, 11, 11, 12, 12, 13, 13, 14, 14, 15, 15, 16, 16, 17, 17, 18, 18, 19, 19, 20, 20, 21, 21, 22, 22, 23, 23, 24, 24, 25, 25, 26, 26 };
@@ -243,6 +244,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
 
     IEnumerator hit_damage_axe(float time)
     {
+        _iHitEffects++;
         isDeath = true;
         animator.speed = 0;
         for (int i = 0; i < bodys.Length; i++)
@@ -250,6 +252,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
             bodys[i].GetComponent<SpriteRenderer>().color = Color.red;
         }
         yield return new WaitForSeconds(time);
+        if (--_iHitEffects > 0) yield break;
         isDeath = false;
         animator.speed = animator_speed;
         for (int i = 0; i < bodys.Length; i++)
@@ -260,6 +263,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
 
     IEnumerator hit_damage_ice(float time)
     {
+        _iHitEffects++;
         isDeath = true;
         _bIced = true;
         animator.speed = 0;
@@ -268,6 +272,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
             bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0, 255, 255, 255);
         }
         yield return new WaitForSeconds(time);
+        if (--_iHitEffects > 0) yield break;
         isDeath = false;
         _bIced = false;
         animator.speed = animator_speed;
@@ -279,6 +284,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
 
     IEnumerator hit_damage_fire(float time)
     {
+        _iHitEffects++;
         isDeath = true;
         animator.speed = 0;
         for (int i = 0; i < bodys.Length; i++)
@@ -286,6 +292,7 @@ public class enemy_pig_machine_4 : MonoBehaviour
             bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255, 69, 0, 255);
         }
         yield return new WaitForSeconds(time);
+        if (--_iHitEffects > 0) yield break;
         isDeath = false;
         animator.speed = animator_speed;
         for (int i = 0; i < bodys.Length; i++)
@@ -296,12 +303,14 @@ public class enemy_pig_machine_4 : MonoBehaviour
 
     IEnumerator hit_damage_light(float time)
     {
+        _iHitEffects++;
         isDeath = true;
         for (int i = 0; i < bodys.Length; i++)
         {
             bodys[i].GetComponent<SpriteRenderer>().color = Color.yellow;
         }
         yield return new WaitForSeconds(time);
+        if (--_iHitEffects > 0) yield break;
         isDeath = false;
         animator.speed = animator_speed;
         for (int i = 0; i < bodys.Length; i++)

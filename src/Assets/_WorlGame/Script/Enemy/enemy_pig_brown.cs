@@ -17,6 +17,7 @@ public class enemy_pig_brown : MonoBehaviour {
 	private Animator animator;
 	private float animator_speed;
 	private bool _bIced;
+	private int _iHitEffects;
 
     int[] _iArrDamage = {2,2,3,3,4,4,5,5,6,6,
 						 7,7,8,8,9,9,10,10,11,11,
@@ -199,12 +200,14 @@ public class enemy_pig_brown : MonoBehaviour {
 
 	//effect den do
 	IEnumerator hit_damage_axe(float time){
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for (var i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.red;
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (var i = 0; i < bodys.Length; i++) {
@@ -213,6 +216,7 @@ public class enemy_pig_brown : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_ice(float time){
+		_iHitEffects++;
 		isDeath = true;
 		_bIced = true;
 		animator.speed = 0;
@@ -220,6 +224,7 @@ public class enemy_pig_brown : MonoBehaviour {
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0,255,255,255);
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		_bIced = false;
 		animator.speed = animator_speed;
@@ -229,12 +234,14 @@ public class enemy_pig_brown : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_fire(float time){
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for (var i = 0; i < bodys.Length; i++) {
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,69,0,255);
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (var i = 0; i < bodys.Length; i++) {
@@ -243,11 +250,13 @@ public class enemy_pig_brown : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_light(float time){
+		_iHitEffects++;
 		isDeath = true;
 		for (var i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.yellow;
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (var i = 0; i < bodys.Length; i++) {

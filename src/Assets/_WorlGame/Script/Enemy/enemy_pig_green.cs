@@ -15,6 +15,7 @@ public class enemy_pig_green : MonoBehaviour {
 	private Animator animator;
 	private float animator_speed;
 	private bool _bIced;
+	private int _iHitEffects;
 
     int[] _iArrDamage = {3,3,4,4,5,5,6,6,7,7,
                          8,8,9,9,10,10,11,11,12,12,
@@ -184,6 +185,7 @@ public class enemy_pig_green : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_axe(float time){
+		_iHitEffects++;
 		GameObject.Find("SoundManager").SendMessage("play_audio_hit",SendMessageOptions.DontRequireReceiver);
 		isDeath = true;
 		animator.speed = 0;
@@ -191,6 +193,7 @@ public class enemy_pig_green : MonoBehaviour {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.red;
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (var i = 0; i < bodys.Length; i++) {
@@ -199,6 +202,7 @@ public class enemy_pig_green : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_ice(float time){
+		_iHitEffects++;
 		isDeath = true;
 		_bIced = true;
 		animator.speed = 0;
@@ -206,6 +210,7 @@ public class enemy_pig_green : MonoBehaviour {
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(0,255,255,255);
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		_bIced = false;
 		animator.speed = animator_speed;
@@ -215,12 +220,14 @@ public class enemy_pig_green : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_fire(float time){
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for (var i = 0; i < bodys.Length; i++) {
 			bodys[i].GetComponent<SpriteRenderer>().color = new Color32(255,69,0,255);
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (var i = 0; i < bodys.Length; i++) {
@@ -229,12 +236,14 @@ public class enemy_pig_green : MonoBehaviour {
 	}
 
 	IEnumerator hit_damage_light(float time){
+		_iHitEffects++;
 		isDeath = true;
 		animator.speed = 0;
 		for (var i = 0; i < bodys.Length; i++) {
 			bodys [i].GetComponent<SpriteRenderer> ().color = Color.yellow;
 		}
 		yield return new WaitForSeconds(time);
+		if (--_iHitEffects > 0) yield break;
 		isDeath = false;
 		animator.speed = animator_speed;
 		for (var i = 0; i < bodys.Length; i++) {
