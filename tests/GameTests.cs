@@ -46,6 +46,20 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void AnAxeThatHitsAnEnemyInFlightLeavesTheLandSolid()
+	{
+		Stage(1, 5);
+		Send("enemy_small", 0);
+		Axe axe = ((GameObject)Object.Instantiate(Resources.Load<GameObject>("Axe1"), new Vector3(-4, 0, 0), Quaternion.identity)).GetComponent<Axe>();
+		axe.targetPosition = new Vector3(4, -5, 0);
+		axe.fDistance = Vector3.Distance(new Vector3(-4, 0, 0), axe.targetPosition);
+		Engine.Step();
+		Assert.False(Find("Land").GetComponent<Collider2D>().enabled);
+		Assert.True(Until(() => axe == null, 1));
+		Assert.True(Find("Land").GetComponent<Collider2D>().enabled);
+	}
+
+	[Fact]
 	public void TutorialsStopTimeUntilTappedAndTheHeroThrowsOnlyAfterTheFirst()
 	{
 		ToShop();
@@ -151,6 +165,9 @@ public class GameTests : Play
 		Assert.Equal(0, Bar(enemy));
 		Assert.Contains("Sound: audio_skill_fire", said);
 		Assert.NotEqual(camera, Find("Main Camera").transform.position);
+		Run("wait 0.5");
+		Assert.Equal(camera, Find("Main Camera").transform.position);
+		Assert.Equal(Quaternion.identity, Find("Main Camera").transform.rotation);
 		Run("drag Button_Skill_Ice 3 0");
 		Assert.Equal(0, Count("Ice(Clone)"));
 	}

@@ -21,6 +21,10 @@ public class CameraShake : MonoBehaviour {
 				originRotation.z + UnityEngine.Random.Range(-shake_intensity,shake_intensity)*.1f,
 				originRotation.w + UnityEngine.Random.Range(-shake_intensity,shake_intensity)*.1f);
 			shake_intensity -= shake_decay;
+			if(shake_intensity <= 0){
+				transform.position = originPosition;
+				transform.rotation = originRotation;
+			}
 		}
 
 		if(PlayerPrefs.GetInt("sound") == 0)

@@ -81,6 +81,12 @@ public class Axe : MonoBehaviour {
         gameObject.transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.x, transform.rotation.y, value));
     }
 
+    void OnDestroy()
+    {
+        if (land != null)
+            land.GetComponent<Collider2D>().enabled = true;
+    }
+
     void CleanUp()
     {
         Destroy(gameObject);

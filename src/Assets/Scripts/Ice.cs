@@ -23,7 +23,7 @@ public class Ice : MonoBehaviour {
 									"y", -10,
 									"time", 0.1,
 									"oncomplete", "move_complete",
-									"eseaytype", iTween.EaseType.linear
+									"easetype", iTween.EaseType.linear
 									)
 					   );
 		

@@ -32,7 +32,7 @@ public class Light : MonoBehaviour {
 									"y",10,
 									"time",0.1,
 									"oncomplete","move_complete",
-									"eseaytype",iTween.EaseType.linear
+									"easetype",iTween.EaseType.linear
 									)
 					   );
 		
