@@ -274,7 +274,7 @@ public class GameTests : Play
 		Stage(1, 5);
 		Run("click Button_Pause", "click resume", "wait 0.1");
 		Assert.Equal("Shop", Engine.loadedLevel);
-		Assert.Equal(1, Engine.errors);
+		Assert.Equal(0, Engine.errors);
 	}
 
 	[Fact]

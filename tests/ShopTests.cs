@@ -75,7 +75,8 @@ public class ShopTests : Play
 		Run("click button_skill", "click button_fire");
 		Assert.Equal("FIRE", Text("txt_name"));
 		Assert.Equal("5", Text("txt_damage"));
-		Assert.Equal("STUN: 1", Text("txt_magic_name"));
+		Assert.Equal("STUN:", Text("txt_magic_name"));
+		Assert.Equal("1", Text("txt_magic_value"));
 		Assert.Equal("30", Text("txt_delay"));
 		Run("click ok", "click button_fire_upgrade", "click button_ice_upgrade", "click button_light_upgrade");
 		Assert.Equal(0, Saved("fire_level_skill") + Saved("ice_level_skill") + Saved("light_level_skill"));
@@ -96,12 +97,15 @@ public class ShopTests : Play
 		Assert.Equal(0, Saved("jewel"));
 		Run("click button_fire");
 		Assert.Equal("40", Text("txt_damage"));
-		Assert.Equal("STUN: 2", Text("txt_magic_name"));
+		Assert.Equal("STUN:", Text("txt_magic_name"));
+		Assert.Equal("2", Text("txt_magic_value"));
 		Assert.Equal("25", Text("txt_delay"));
 		Run("click exit", "click button_ice");
-		Assert.Equal("FREEZE: 5", Text("txt_magic_name"));
+		Assert.Equal("FREEZE:", Text("txt_magic_name"));
+		Assert.Equal("5", Text("txt_magic_value"));
 		Run("click exit", "click button_light");
-		Assert.Equal("PARALYZE: 1", Text("txt_magic_name"));
+		Assert.Equal("PARALYZE:", Text("txt_magic_name"));
+		Assert.Equal("1", Text("txt_magic_value"));
 	}
 
 	[Fact]

@@ -117,6 +117,7 @@ public class MenuController : MonoBehaviour {
 
     IEnumerator loadAsync(string levelName)
     {
+        if (loading.activeSelf) yield break;
         loading.SetActive(true);
         AsyncOperation operation = Application.LoadLevelAsync(levelName);
         while (!operation.isDone)

@@ -194,6 +194,7 @@ public class ChoseMapController : MonoBehaviour
 	}
 	IEnumerator loadAsync(string levelName)
 	{
+		if(loading.activeSelf) yield break;
 		loading.SetActive(true);
 		
 		AsyncOperation operation = Application.LoadLevelAsync(levelName);

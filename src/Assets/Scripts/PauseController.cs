@@ -65,11 +65,11 @@ public class PauseController : MonoBehaviour {
 		Application.LoadLevel ("Shop");
 		Time.timeScale = 1;
 		Button_Pause._bPause = false;
-		Destroy (_splash.gameObject);
+		if(_splash != null) Destroy (_splash.gameObject);
 	}
 
 	void resume_complete () {
-		Destroy (_splash.gameObject);
+		if(_splash != null) Destroy (_splash.gameObject);
 		Destroy (gameObject);
 		Time.timeScale = 1;
 		Button_Pause._bPause = false;

@@ -540,6 +540,7 @@ public class ShopController : MonoBehaviour {
 	}
 
 	IEnumerator loadAsync(string levelName){
+		if(loading.activeSelf) yield break;
 		loading.SetActive(true);
 		AsyncOperation operation = Application.LoadLevelAsync(levelName);
 		while(!operation.isDone){

@@ -143,6 +143,7 @@ public class Hero : MonoBehaviour
 
 	IEnumerator loadAsync(string levelName) {
 
+		if (loading.activeSelf) yield break;
 		loading.SetActive (true);
 
 		AsyncOperation operation = Application.LoadLevelAsync (levelName);

@@ -28,8 +28,11 @@ public class InfoSkillController : MonoBehaviour {
         txt_damage.text = skill.Damage.ToString();
         txt_damage.Commit();
 
-        txt_magic_name.text = skill.MagicName + " " + skill.MagicValue;
+        txt_magic_name.text = skill.MagicName;
         txt_magic_name.Commit();
+
+        txt_magic_value.text = skill.MagicValue.ToString();
+        txt_magic_value.Commit();
 
         txt_delay.text = skill.Delay.ToString();
         txt_delay.Commit();
