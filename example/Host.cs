@@ -21,6 +21,7 @@ public static class Host
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static bool IsNumber(string s) { float f; return float.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f); }
 
 	// One command of the start; false once the program is to end.
 	public static bool Run(string line)
@@ -30,6 +31,7 @@ public static class Host
 		switch (words[0])
 		{
 			case "click":
+				if (words.Length < 2) goto default;
 				tk2dUIItem item = Engine.SceneObjects().Where(o => o.name == words[1] && o.activeInHierarchy && o.GetComponent<tk2dUIItem>() != null)
 					.Select(o => o.GetComponent<tk2dUIItem>()).LastOrDefault();
 				if (item == null) Console.WriteLine("No button " + words[1] + " here");
@@ -37,11 +39,13 @@ public static class Host
 				Engine.Step();
 				break;
 			case "tap":
+				if (words.Length < 3 || !IsNumber(words[1]) || !IsNumber(words[2])) goto default;
 				Press(new Vector3(Number(words[1]), Number(words[2]), 0));
 				Input.SetMouse(Input.mousePosition, false);
 				Engine.Step();
 				break;
 			case "drag":
+				if (words.Length < 4 || !IsNumber(words[2]) || !IsNumber(words[3])) goto default;
 				GameObject go = GameObject.Find(words[1]);
 				if (go == null) { Console.WriteLine("No " + words[1] + " here"); break; }
 				Press(go.transform.position);
@@ -54,6 +58,7 @@ public static class Host
 				Engine.Step();
 				break;
 			case "wait":
+				if (words.Length < 2 || !IsNumber(words[1])) goto default;
 				Engine.Step((int)Math.Round(Number(words[1]) * 60));
 				break;
 			case "show":

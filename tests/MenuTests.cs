@@ -10,6 +10,8 @@ public class MenuTests : Play
 	{
 		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
 		Assert.Equal("Menu", Engine.loadedLevel);
+		foreach (string typo in new[] { "click", "tap 1", "tap 1 x", "drag play 2", "wait soon" })
+			Assert.StartsWith("Commands:", Run(typo));
 		Assert.Contains("UniRate: rate request", Run("click rate"));
 		Run("click info", "wait 1");
 		Assert.NotNull(Find("info_table"));
