@@ -175,10 +175,10 @@ public class GameTests : Play
 	[Fact]
 	public void AStunEndingDuringAFreezeLeavesTheEnemyFrozen()
 	{
+		ES2.Save(0, "ice_level_skill");
+		ES2.Save(0, "fire_level_skill");
 		foreach (string name in new[] { "enemy_pig_brown", "enemy_pig_blu", "enemy_ghost", "enemy_pig_machine_4", "enemy_pig_king", "enemy_pig_king_small", "enemy_machine_blue" })
 		{
-			ES2.Save(0, "ice_level_skill");
-			ES2.Save(0, "fire_level_skill");
 			Stage(5, 5);
 			Run("wait 12");
 			GameObject enemy = Send(name, 5);
